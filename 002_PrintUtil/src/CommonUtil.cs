@@ -1,0 +1,67 @@
+using System;
+using System.Drawing;
+using System.IO;
+
+namespace PrintUtil
+{
+    public static class CommonUtil
+    {
+        /// <summary>
+        /// Base64转图片
+        /// </summary>
+        /// <param name="base64Img"></param>
+        /// <returns></returns>
+        public static Bitmap Base64ToImage(string base64Img)
+        {
+            try
+            {
+                var imageBytes = Convert.FromBase64String(base64Img);
+                MemoryStream ms = new MemoryStream();
+                ms.Write(imageBytes, 0, imageBytes.Length);
+                Bitmap image = new Bitmap(ms);
+                ms.Close();
+                return image;
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+
+        }
+
+        /// <summary>
+        /// 转换
+        /// </summary>
+        /// <typeparam name="T"></typeparam>
+        /// <param name="obj">The object.</param>
+        public static T As<T>(this object obj)
+        {
+            Type t4 = typeof(T);
+            if (t4 == typeof(string))
+            {
+                return (T)Convert.ChangeType(obj + "", t4);
+            }
+            try
+            {
+                if (t4.Name.ToLower() == "guid")
+                {
+                    return (T)(new Guid(obj.ToString()) as object);
+                }
+                if (obj is IConvertible)
+                {
+                    return (T)Convert.ChangeType(obj, t4);
+                }
+                if (obj == null)
+                {
+                    return default(T);
+                }
+                return (T)obj;
+            }
+            catch
+            {
+                return default(T);
+            }
+        }
+
+    }
+}
