@@ -1,0 +1,1 @@
+document.title = document.title + " - " + (location.protocol === "file:" ? "offline" : "online");
