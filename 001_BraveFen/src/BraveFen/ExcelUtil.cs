@@ -9,6 +9,7 @@ using NPOI.SS.UserModel;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Net;
+using HorizontalAlignment = NPOI.SS.UserModel.HorizontalAlignment;
 
 namespace BraveFen
 {

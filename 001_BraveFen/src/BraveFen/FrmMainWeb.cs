@@ -5,7 +5,6 @@ using DSkin.Forms;
 using BraveFen.BussinessFacade;
 using BraveFen.Common;
 using BraveFen.Common.Helper;
-using BraveFen.Core.Factories;
 using BraveFen.Core.Models;
 using BraveFen.Models;
 using Newtonsoft.Json;
@@ -260,7 +259,7 @@ namespace BraveFen
                 {
                     try
                     {
-                        FrmSetProxyNew.Instance.SetState(Blink.IsLoadingSucceeded);
+                        FrmSetProxy.Instance.SetState(Blink.IsLoadingSucceeded);
                     }
                     catch (Exception)
                     {
@@ -295,7 +294,7 @@ namespace BraveFen
                 {
                     try
                     {
-                        FrmSetProxyNew.Instance.SetState(Blink.IsLoadingSucceeded);
+                        FrmSetProxy.Instance.SetState(Blink.IsLoadingSucceeded);
                     }
                     catch(Exception ex)
                     {
@@ -592,7 +591,7 @@ namespace BraveFen
         private void pic_setting_proxy_Click(object sender, EventArgs e)
         {
             //弹出代理设置框           
-            FrmSetProxyNew frp = new FrmSetProxyNew();
+            FrmSetProxy frp = new FrmSetProxy();
             frp.ShowDialog();        
         }
         //获取界面数据 
@@ -621,7 +620,7 @@ namespace BraveFen
         private void btnOK_Click(object sender, EventArgs e)
         {
            
-            FrmSetProxyNew frp = new FrmSetProxyNew();            
+            FrmSetProxy frp = new FrmSetProxy();            
             frp.ShowDialog(); 
         }   
         #region 离线包
@@ -805,7 +804,7 @@ namespace BraveFen
 
                 foreach (string dir in directorys)
                 {
-                    var name = dir.Substring(dir.LastIndexOf("\\") + 1);
+                    var name = Path.GetFileName(dir);
                     if (name == md5)
                         continue;
                     if (name == currentP)

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DSkin.Forms;
 using PrintUtil;
-using BraveFen.Core.ElrorenOperators;
 
 namespace BraveFen
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using DSkin.Forms;
 using PrintUtil;
-using BraveFen.Core.ElrorenOperators;
 
 namespace BraveFen
 {
@@ -23,9 +22,19 @@ namespace BraveFen
         private DSkin.Controls.DSkinTextBox txtProxy_Domain;
         private DSkin.Controls.DSkinButton btnTest;
         private System.Windows.Forms.Label labResult;
+        private static FrmSetProxy _instance;
+
+        /// <summary>
+        /// 最近打开的代理设置窗口
+        /// </summary>
+        public static FrmSetProxy Instance
+        {
+            get { return _instance; }
+        }
 
         public FrmSetProxy()
         {
+            _instance = this;
             InitializeComponent();
 
             // Runs after InitializeComponent so these values replace the designer's border, shadow
@@ -189,6 +198,15 @@ namespace BraveFen
 
             // Called last, once AppContext and the cache hold the new values.
             FrmMainWeb.Instance.SetProxy(true);
+        }
+
+        /// <summary>
+        /// 显示测试结果（重新加载页面是否成功）
+        /// </summary>
+        public void SetState(bool isSucceeded)
+        {
+            labResult.ForeColor = isSucceeded ? System.Drawing.Color.Green : System.Drawing.Color.Red;
+            labResult.Text = isSucceeded ? "连接成功" : "连接失败，请检查代理设置";
         }
 
         protected override void Dispose(bool disposing)

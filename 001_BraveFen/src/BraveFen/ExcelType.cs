@@ -1,0 +1,11 @@
+namespace BraveFen
+{
+    /// <summary>
+    /// Excel文件类型
+    /// </summary>
+    public enum ExcelType
+    {
+        Xls,
+        Xlsx
+    }
+}

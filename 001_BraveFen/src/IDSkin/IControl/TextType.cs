@@ -1,0 +1,10 @@
+namespace IDSkin.IControl
+{
+    /// <summary>
+    /// 文本类型
+    /// </summary>
+    public enum TextType
+    {
+        Default
+    }
+}
