@@ -324,7 +324,6 @@ namespace PrintUtil
                 DrawString2(g, 3, 48, "打印时间:", 8, FontStyle.Regular, "宋体");
                 DrawString2(g, 25, 48, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), 8, FontStyle.Bold, "宋体");
                 #endregion
-                g.Dispose();
                 pageIndex = pageIndex + 1;
             }
             // With Pages set to 0 or less, nothing is drawn and the job ends after one blank page.
@@ -352,7 +351,6 @@ namespace PrintUtil
                 Image bit1 = GenCode128.Code128Rendering.MakeBarcodeImage(sendDepotCode, 1, true);
                 g.DrawImage(bit1, 3, 20, 78, 12);
                 #endregion
-                g.Dispose();
                 pageIndex = pageIndex + 1;
             }
             e.HasMorePages = pageIndex <= tagPrintModel.Pages;
@@ -394,7 +392,6 @@ namespace PrintUtil
                 DrawString2(g, 3, 48, "打印时间:", 8, FontStyle.Regular, "宋体");
                 DrawString2(g, 25, 48, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), 8, FontStyle.Bold, "宋体");
 
-                g.Dispose();
                 pageIndex = pageIndex + 1;
             }
             e.HasMorePages = pageIndex <= tagPrintModel.Pages;
