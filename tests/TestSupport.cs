@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using BraveFen;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// 所有窗体和控件都在同一个 STA 线程上创建和操作，等待时在这个线程上处理消息
+/// </summary>
+static class Ui
+{
+    private static readonly BlockingCollection<Action> Queue = new BlockingCollection<Action>();
+
+    static Ui()
+    {
+        var thread = new Thread(() =>
+        {
+            foreach (var action in Queue.GetConsumingEnumerable())
+            {
+                action();
+            }
+        }) { IsBackground = true };
+        thread.SetApartmentState(ApartmentState.STA);
+        thread.Start();
+    }
+
+    public static void Run(Action action)
+    {
+        Exception error = null;
+        using (var done = new ManualResetEventSlim())
+        {
+            Queue.Add(() =>
+            {
+                try { action(); }
+                catch (Exception ex) { error = ex; }
+                finally { done.Set(); }
+            });
+            done.Wait();
+        }
+        if (error != null)
+        {
+            ExceptionDispatchInfo.Capture(error).Throw();
+        }
+    }
+
+    /// <summary>
+    /// 处理消息直到条件成立，超时则断言失败
+    /// </summary>
+    public static void WaitFor(Func<bool> condition, string what, int seconds = 30)
+    {
+        var end = DateTime.Now.AddSeconds(seconds);
+        while (!condition())
+        {
+            Assert.True(DateTime.Now < end, "timed out waiting for " + what);
+            Application.DoEvents();
+            Thread.Sleep(20);
+        }
+    }
+
+    /// <summary>
+    /// 像用户点击一样触发控件的 Click
+    /// </summary>
+    public static void Click(Control control)
+    {
+        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+    }
+
+    public static T Find<T>(Control parent, string name) where T : Control
+    {
+        return (T)parent.Controls.Find(name, true).Single();
+    }
+
+    /// <summary>
+    /// 浏览器替身面板上显示的内容
+    /// </summary>
+    public static string BrowserText()
+    {
+        return FrmMainWeb.Blink.Controls[0].Text;
+    }
+
+    /// <summary>
+    /// 新开主窗口并等它的第一次页面加载结束
+    /// </summary>
+    public static FrmMainWeb OpenMainWindow()
+    {
+        var loaded = false;
+        var form = new FrmMainWeb();
+        FrmMainWeb.Blink.LoadingFinish += (s, e) => loaded = true;
+        form.Show();
+        WaitFor(() => loaded, "the first page load");
+        return form;
+    }
+
+    public static void Exit(FrmMainWeb form)
+    {
+        form.AllowExitApp = true;
+        form.Close();
+    }
+}
+
+/// <summary>
+/// 路由API替代服务（stubs/RouterApi），测试期间在 8091 端口运行
+/// </summary>
+static class Router
+{
+    public const string Url = "http://127.0.0.1:8091/router/rest";
+
+    /// <summary>
+    /// 没有服务监听的地址
+    /// </summary>
+    public const string ClosedUrl = "http://127.0.0.1:9/router/rest";
+
+    public static readonly string DataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+
+    public static readonly string LogFile = Path.Combine(DataDir, "router.log");
+
+    private static readonly Lazy<Process> Server = new Lazy<Process>(() =>
+    {
+        var process = Process.Start(new ProcessStartInfo("mono", "RouterApi.exe 8091")
+        {
+            WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory,
+            UseShellExecute = false
+        });
+        EventHandler stop = (s, e) => { try { process.Kill(); } catch (Exception) { } };
+        AppDomain.CurrentDomain.DomainUnload += stop;
+        AppDomain.CurrentDomain.ProcessExit += stop;
+        var end = DateTime.Now.AddSeconds(30);
+        while (true)
+        {
+            try
+            {
+                using (new TcpClient("127.0.0.1", 8091)) { return process; }
+            }
+            catch (SocketException)
+            {
+                Assert.True(DateTime.Now < end, "RouterApi did not start");
+                Thread.Sleep(200);
+            }
+        }
+    });
+
+    /// <summary>
+    /// 启动替代服务并让客户端指向它
+    /// </summary>
+    public static void Use()
+    {
+        Assert.False(Server.Value.HasExited, "RouterApi exited");
+        WebApiUtil.openUrl = Url;
+    }
+}
+
+/// <summary>
+/// 客户端写在程序目录下的文件
+/// </summary>
+static class ClientFiles
+{
+    public static readonly string OfflinePackage = Path.Combine(Application.StartupPath, "offlinePackage");
+
+    public static readonly string Cache = Path.Combine(Application.StartupPath, "LocalCache.xml");
+
+    public static readonly string Log = Path.Combine(Application.StartupPath, "Log.txt");
+
+    /// <summary>
+    /// 清空本地缓存（文件和内存）
+    /// </summary>
+    public static void ClearCache()
+    {
+        File.Delete(Cache);
+        CacheUtil.LoadDataSetFromLocal();
+        BraveFen.AppContext.MyProxy = null;
+    }
+}
+
+/// <summary>
+/// CUPS-PDF 打印队列写出的 PDF（打印用户主目录下的 PDF 文件夹）
+/// </summary>
+static class PrintedPdf
+{
+    public const string Printer = "Elroren_PDF";
+
+    private static readonly string Folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
+
+    /// <summary>
+    /// 执行打印并返回新 PDF 的页数和文本
+    /// </summary>
+    public static Tuple<int, string> Of(Action print)
+    {
+        Directory.CreateDirectory(Folder);
+        var before = Directory.GetFiles(Folder);
+        print();
+        string pdf = null;
+        string info = null;
+        Ui.WaitFor(() =>
+        {
+            pdf = pdf ?? Directory.GetFiles(Folder, "*.pdf").Except(before).FirstOrDefault();
+            return pdf != null && (info = Run("pdfinfo", "\"" + pdf + "\"")).Contains("Pages:");
+        }, "a PDF from CUPS-PDF", 60);
+        var pages = int.Parse(info.Split('\n').Single(l => l.StartsWith("Pages:")).Substring(6).Trim());
+        return Tuple.Create(pages, Run("pdftotext", "-layout \"" + pdf + "\" -"));
+    }
+
+    private static string Run(string tool, string args)
+    {
+        var process = Process.Start(new ProcessStartInfo(tool, args) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
+        var output = process.StandardOutput.ReadToEnd();
+        process.WaitForExit();
+        return process.ExitCode == 0 ? output : "";
+    }
+}
