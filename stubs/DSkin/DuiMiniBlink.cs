@@ -93,10 +93,7 @@ namespace DSkin.DirectUI
                     return true;
                 }
                 var request = WebRequest.Create(address);
-                request.Proxy = string.IsNullOrEmpty(proxy.hostname) ? null : new WebProxy(proxy.hostname, proxy.port)
-                {
-                    Credentials = string.IsNullOrEmpty(proxy.username) ? null : new NetworkCredential(proxy.username, proxy.password)
-                };
+                request.Proxy = string.IsNullOrEmpty(proxy.hostname) ? null : new HttpProxy(proxy);
                 using (var response = request.GetResponse())
                 using (var reader = new StreamReader(response.GetResponseStream()))
                 {
@@ -107,6 +104,32 @@ namespace DSkin.DirectUI
             catch (Exception ex)
             {
                 html = ex.Message;
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 浏览器内核的代理对所有地址生效，本机地址也不绕过（WebProxy 会绕过）
+        /// </summary>
+        private class HttpProxy : IWebProxy
+        {
+            private readonly Uri _address;
+
+            public HttpProxy(MiniblinkPInvoke.wkeProxy proxy)
+            {
+                _address = new Uri(string.Format("http://{0}:{1}/", proxy.hostname, proxy.port));
+                Credentials = string.IsNullOrEmpty(proxy.username) ? null : new NetworkCredential(proxy.username, proxy.password);
+            }
+
+            public ICredentials Credentials { get; set; }
+
+            public Uri GetProxy(Uri destination)
+            {
+                return _address;
+            }
+
+            public bool IsBypassed(Uri host)
+            {
                 return false;
             }
         }
