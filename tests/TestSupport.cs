@@ -24,6 +24,8 @@ static class Ui
     {
         var thread = new Thread(() =>
         {
+            // Mono 的 WindowsFormsSynchronizationContext 把所有投递交给第一个建控件的线程，这里先建
+            new Control().Dispose();
             foreach (var action in Queue.GetConsumingEnumerable())
             {
                 action();
@@ -40,6 +42,11 @@ static class Ui
         {
             Queue.Add(() =>
             {
+                // 程序的 Application.Run 结束后 Mono 会换掉界面线程的同步上下文，这里装回来
+                if (!(SynchronizationContext.Current is WindowsFormsSynchronizationContext))
+                {
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                }
                 try { action(); }
                 catch (Exception ex) { error = ex; }
                 finally { done.Set(); }
@@ -77,6 +84,14 @@ static class Ui
     public static T Find<T>(Control parent, string name) where T : Control
     {
         return (T)parent.Controls.Find(name, true).Single();
+    }
+
+    /// <summary>
+    /// 设计器生成的私有字段（菜单项、提示框等不在 Controls 里的组件）
+    /// </summary>
+    public static T Field<T>(object owner, string name)
+    {
+        return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
     }
 
     /// <summary>
@@ -178,6 +193,18 @@ static class ClientFiles
         CacheUtil.LoadDataSetFromLocal();
         BraveFen.AppContext.MyProxy = null;
     }
+
+    /// <summary>
+    /// 缓存一份强制在线的设置：主窗口打开替代服务的在线页面，离线包下载立即失败，不改动 offlinePackage
+    /// </summary>
+    public static void UseOnlineSite()
+    {
+        ClearCache();
+        CSharePrimaryAbility.SaveCacheInfo(BraveFen.AppContext.settingJsonKey,
+            "{forceOnlineH5:true,vos:[{lightApplicationInfos:[{downloadUrl:'http://127.0.0.1:9/none.zip',md5:'none',loadAddress:'" + OnlineSite + "'}]}]}");
+    }
+
+    public const string OnlineSite = "http://127.0.0.1:8091/site/";
 }
 
 /// <summary>
