@@ -74,6 +74,19 @@ static class Ui
     }
 
     /// <summary>
+    /// 处理一会儿消息：页面加载完后改 ShowInTaskbar 会重建窗口，窗口管理器映射它之后才能点击
+    /// </summary>
+    public static void Settle()
+    {
+        var end = DateTime.Now.AddMilliseconds(500);
+        while (DateTime.Now < end)
+        {
+            Application.DoEvents();
+            Thread.Sleep(20);
+        }
+    }
+
+    /// <summary>
     /// 像用户点击一样触发控件的 Click
     /// </summary>
     public static void Click(Control control)

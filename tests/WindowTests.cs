@@ -39,6 +39,7 @@ public class WindowTests
             FrmMainWeb.Blink.Url = ClientFiles.OnlineSite + "css/site.css";
             Ui.Click(Ui.Find<Control>(form, "picRefresh"));
             Assert.Equal(ClientFiles.OnlineSite, FrmMainWeb.Blink.Url);
+            Ui.Settle();
             Ui.Click(Ui.Find<Control>(form, "picMinimize"));
             Ui.WaitFor(() => form.WindowState == FormWindowState.Minimized, "the window to be minimized");
             Ui.Exit(form);
