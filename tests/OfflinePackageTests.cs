@@ -11,10 +11,7 @@ public class OfflinePackageTests
     {
         Router.Use();
         ClientFiles.ClearCache();
-        if (Directory.Exists(ClientFiles.OfflinePackage))
-        {
-            Directory.Delete(ClientFiles.OfflinePackage, true);
-        }
+        ClientFiles.ClearOfflinePackage();
         var older = Directory.CreateDirectory(Path.Combine(ClientFiles.OfflinePackage, "older")).FullName;
         var app = new RequestApi().GetApplicationInfoList().vos.Single().lightApplicationInfos.Single();
         var package = Path.Combine(ClientFiles.OfflinePackage, app.md5);

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BraveFen;
@@ -13,10 +12,7 @@ public class StartTests
     {
         Router.Use();
         ClientFiles.ClearCache();
-        if (Directory.Exists(ClientFiles.OfflinePackage))
-        {
-            Directory.Delete(ClientFiles.OfflinePackage, true);
-        }
+        ClientFiles.ClearOfflinePackage();
         WebApiUtil.openUrl = "";
         FrmMainWeb form = null;
         FormWindowState state = FormWindowState.Normal;

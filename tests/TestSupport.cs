@@ -208,6 +208,17 @@ static class ClientFiles
     }
 
     /// <summary>
+    /// 删除所有离线包
+    /// </summary>
+    public static void ClearOfflinePackage()
+    {
+        if (Directory.Exists(OfflinePackage))
+        {
+            Directory.Delete(OfflinePackage, true);
+        }
+    }
+
+    /// <summary>
     /// 缓存一份强制在线的设置：主窗口打开替代服务的在线页面，离线包下载立即失败，不改动 offlinePackage
     /// </summary>
     public static void UseOnlineSite()
