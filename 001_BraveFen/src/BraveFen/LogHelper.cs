@@ -9,7 +9,6 @@ namespace BraveFen
     /// </summary>
     public enum LogMessageType
     {
-        Info,
         Error
     }
 

@@ -169,7 +169,6 @@ namespace BraveFen.BussinessFacade
         /// </summary>
         public bool IsLoginForm
         {
-            get { return (bool)FrmMainWeb.Instance.Invoke(new Func<bool>(() => FrmMainWeb.Instance.IsLoginForm)); }
             set { FrmMainWeb.Instance.Invoke(new Action(() => FrmMainWeb.Instance.IsLoginForm = value)); }
         }
         #endregion
