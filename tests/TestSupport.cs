@@ -24,8 +24,10 @@ static class Ui
     {
         var thread = new Thread(() =>
         {
-            // Mono 的 WindowsFormsSynchronizationContext 把所有投递交给第一个建控件的线程，这里先建
-            new Control().Dispose();
+            // Mono 的 WindowsFormsSynchronizationContext 把所有投递交给第一个建控件的线程，这里先建；
+            // 没有显示器时建控件会抛出，线程仍要继续，让每个测试各自失败而不是一直等
+            try { new Control().Dispose(); }
+            catch (Exception) { }
             foreach (var action in Queue.GetConsumingEnumerable())
             {
                 action();
