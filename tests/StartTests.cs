@@ -8,7 +8,7 @@ using Xunit;
 public class StartTests
 {
     [Fact]
-    public void Main_with_autostart_opens_the_main_window_minimized_to_the_tray()
+    public void Main_with_autostart_opens_the_main_window_minimized_to_the_tray_and_it_shows_with_its_page()
     {
         Router.Use();
         ClientFiles.ClearCache();
@@ -19,6 +19,7 @@ public class StartTests
         string[] trayMenu = null;
         string url = null;
         object page = null;
+        Exception shown = null;
         Ui.Run(() =>
         {
             // 在程序自己的消息循环里查看主窗口，等它最小化后退出
@@ -28,15 +29,17 @@ public class StartTests
             timer.Tick += (s, e) =>
             {
                 form = FrmMainWeb.Instance == before ? null : FrmMainWeb.Instance;
-                if (form == null || (form.WindowState != FormWindowState.Minimized && DateTime.Now < deadline))
+                if (form == null || (((Form)form).WindowState != FormWindowState.Minimized && DateTime.Now < deadline))
                 {
                     return;
                 }
                 timer.Dispose();
-                state = form.WindowState;
+                state = ((Form)form).WindowState;
                 trayMenu = Ui.Field<ContextMenuStrip>(form, "contextMenuStripIcon").Items.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
                 url = FrmMainWeb.Blink.Url;
                 page = FrmMainWeb.Blink.GlobalObject;
+                try { Ui.ShowFromTray(form); }
+                catch (Exception ex) { shown = ex; }
                 Ui.Exit(form);
             };
             timer.Start();
@@ -45,6 +48,7 @@ public class StartTests
 
         Assert.Equal(Router.Url, WebApiUtil.openUrl);
         Assert.Equal(FormWindowState.Minimized, state);
+        Assert.Null(shown);
         Assert.Equal(new[] { "显示界面", "退 出" }, trayMenu);
         Assert.IsType<JsFunctions>(page);
         Assert.Equal(ClientFiles.OnlineSite, url);

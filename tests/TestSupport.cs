@@ -6,6 +6,7 @@ using System.Linq;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using BraveFen;
@@ -94,6 +95,59 @@ static class Ui
     public static void Click(Control control)
     {
         typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+    }
+
+    [DllImport("libX11")]
+    private static extern IntPtr XOpenDisplay(IntPtr name);
+
+    [DllImport("libX11")]
+    private static extern int XQueryTree(IntPtr display, IntPtr window, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+
+    private static readonly Lazy<IntPtr> Display = new Lazy<IntPtr>(() => XOpenDisplay(IntPtr.Zero));
+
+    /// <summary>
+    /// 子控件的 X 窗口在兄弟窗口里从下往上数的位置。Mono 的 Handle 是客户区窗口，
+    /// 与兄弟窗口叠放的是它的父窗口（整个窗口）
+    /// </summary>
+    public static int StackPosition(Control control)
+    {
+        IntPtr root, whole, children;
+        int count;
+        XQueryTree(Display.Value, control.Handle, out root, out whole, out children, out count);
+        XQueryTree(Display.Value, control.Parent.Handle, out root, out root, out children, out count);
+        for (int i = 0; i < count; i++)
+        {
+            if (Marshal.ReadIntPtr(children, i * IntPtr.Size) == whole)
+            {
+                return i;
+            }
+        }
+        return -1;
+    }
+
+    /// <summary>
+    /// 窗口在托盘里：最小化（看 Form 自己的状态）且不在任务栏
+    /// </summary>
+    public static void AssertInTray(FrmMainWeb form)
+    {
+        WaitFor(() => ((Form)form).WindowState == FormWindowState.Minimized, "the window to be minimized");
+        Settle();
+        Assert.Equal(FormWindowState.Minimized, ((Form)form).WindowState);
+        Assert.False(form.ShowInTaskbar);
+    }
+
+    /// <summary>
+    /// 点 显示界面 后窗口正常显示，带页面的 dSkinBaseControl1 叠在启动面板 pnlStart 之上并把它盖住
+    /// </summary>
+    public static void ShowFromTray(FrmMainWeb form)
+    {
+        Field<ToolStripMenuItem>(form, "tsmiShowForm").PerformClick();
+        Settle();
+        Assert.Equal(FormWindowState.Normal, ((Form)form).WindowState);
+        var page = Find<Control>(form, "dSkinBaseControl1");
+        var start = Find<Control>(form, "pnlStart");
+        Assert.True(StackPosition(page) > StackPosition(start));
+        Assert.True(page.Bounds.Contains(start.Bounds));
     }
 
     public static T Find<T>(Control parent, string name) where T : Control

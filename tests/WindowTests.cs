@@ -1,24 +1,28 @@
 using System.IO;
 using System.Windows.Forms;
 using BraveFen;
+using BraveFen.BussinessFacade;
 using Xunit;
 
 public class WindowTests
 {
     [Fact]
-    public void Closing_hides_to_the_tray_until_exit_is_allowed_and_exiting_saves_the_cache()
+    public void Closing_and_HideForm_hide_to_the_tray_until_exit_is_allowed_and_exiting_saves_the_cache()
     {
         Router.Use();
         ClientFiles.UseOnlineSite();
         Ui.Run(() =>
         {
             var form = Ui.OpenMainWindow();
+            Ui.Settle();
             form.Close();
             Assert.False(form.IsDisposed);
-            Assert.False(form.ShowInTaskbar);
+            Ui.AssertInTray(form);
+            Ui.ShowFromTray(form);
 
-            Ui.Field<ToolStripMenuItem>(form, "tsmiShowForm").PerformClick();
-            Ui.WaitFor(() => form.WindowState == FormWindowState.Normal, "the window to be shown");
+            new JsFunctions().HideForm();
+            Ui.AssertInTray(form);
+            Ui.ShowFromTray(form);
 
             CacheUtil.SaveCacheScalar("WindowTests", "saved on exit");
             File.Delete(ClientFiles.Cache);
@@ -41,7 +45,7 @@ public class WindowTests
             Assert.Equal(ClientFiles.OnlineSite, FrmMainWeb.Blink.Url);
             Ui.Settle();
             Ui.Click(Ui.Find<Control>(form, "picMinimize"));
-            Ui.WaitFor(() => form.WindowState == FormWindowState.Minimized, "the window to be minimized");
+            Ui.WaitFor(() => ((Form)form).WindowState == FormWindowState.Minimized, "the window to be minimized");
             Ui.Exit(form);
         });
     }
