@@ -97,6 +97,15 @@ static class Ui
         typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
     }
 
+    /// <summary>
+    /// 像用户用左键一样触发控件的鼠标事件，what 为 MouseDown、MouseMove、MouseUp 或 MouseDoubleClick
+    /// </summary>
+    public static void Mouse(Control control, string what, int x, int y)
+    {
+        var args = new MouseEventArgs(MouseButtons.Left, what == "MouseDoubleClick" ? 2 : 1, x, y, 0);
+        typeof(Control).GetMethod("On" + what, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { args });
+    }
+
     [DllImport("libX11")]
     private static extern IntPtr XOpenDisplay(IntPtr name);
 

@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using BraveFen;
@@ -46,6 +47,52 @@ public class WindowTests
             Ui.Settle();
             Ui.Click(Ui.Find<Control>(form, "picMinimize"));
             Ui.WaitFor(() => ((Form)form).WindowState == FormWindowState.Minimized, "the window to be minimized");
+            Ui.Exit(form);
+        });
+    }
+
+    [Fact]
+    public void Pressing_moving_and_releasing_on_the_top_of_the_page_moves_the_window()
+    {
+        Router.Use();
+        ClientFiles.UseOnlineSite();
+        Ui.Run(() =>
+        {
+            var form = Ui.OpenMainWindow();
+            Ui.Settle();
+            var start = form.Location;
+            var page = FrmMainWeb.Blink.Controls[0];
+            Ui.Mouse(page, "MouseDown", 200, 10);
+            Ui.Mouse(page, "MouseMove", 250, 30);
+            Ui.Mouse(page, "MouseUp", 250, 30);
+            Ui.Mouse(page, "MouseMove", 300, 30);
+            Assert.Equal(new Point(start.X + 50, start.Y + 20), form.Location);
+            Ui.Exit(form);
+        });
+    }
+
+    [Fact]
+    public void A_double_click_on_the_top_of_the_page_maximizes_and_restores_only_after_the_login_form()
+    {
+        Router.Use();
+        ClientFiles.UseOnlineSite();
+        Ui.Run(() =>
+        {
+            // Mono 在 64 位上认不出窗口管理器的最大化状态，这里看窗口大小
+            var form = Ui.OpenMainWindow();
+            Ui.Settle();
+            var size = form.Size;
+            var page = FrmMainWeb.Blink.Controls[0];
+            Ui.Mouse(page, "MouseDoubleClick", 200, 10);
+            form.IsLoginForm = false;
+            Ui.Mouse(page, "MouseDoubleClick", 200, 40);
+            Ui.Settle();
+            Assert.Equal(size, form.Size);
+
+            Ui.Mouse(page, "MouseDoubleClick", 200, 10);
+            Ui.WaitFor(() => form.Width > size.Width && form.Height > size.Height && form.Location.Y < 30, "the window to be maximized");
+            Ui.Mouse(page, "MouseDoubleClick", 200, 10);
+            Ui.WaitFor(() => form.Size == new Size(1366, 768) && form.Location.Y > 30, "the window to be restored");
             Ui.Exit(form);
         });
     }

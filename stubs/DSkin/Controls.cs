@@ -23,6 +23,34 @@ namespace DSkin.Controls
         {
             get { return Controls; }
         }
+
+        /// <summary>
+        /// 直接界面控件画在本控件里，鼠标由本控件收到；替身里它们是子窗口，
+        /// 把它们和它们里面的控件收到的鼠标事件按本控件的坐标转交给本控件
+        /// </summary>
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            PassMouseOn(e.Control);
+        }
+
+        private void PassMouseOn(Control element)
+        {
+            element.MouseDown += (s, e) => OnMouseDown(ToThis(s, e));
+            element.MouseMove += (s, e) => OnMouseMove(ToThis(s, e));
+            element.MouseUp += (s, e) => OnMouseUp(ToThis(s, e));
+            element.MouseDoubleClick += (s, e) => OnMouseDoubleClick(ToThis(s, e));
+            foreach (Control child in element.Controls)
+            {
+                PassMouseOn(child);
+            }
+        }
+
+        private MouseEventArgs ToThis(object sender, MouseEventArgs e)
+        {
+            var location = PointToClient(((Control)sender).PointToScreen(e.Location));
+            return new MouseEventArgs(e.Button, e.Clicks, location.X, location.Y, e.Delta);
+        }
     }
 
     public class DSkinBorders
