@@ -221,7 +221,7 @@ namespace BraveFen
                 {
                     RequestApi api1 = new RequestApi();
                     var versionModel = api1.GetVersion();
-                    if (String.Compare(AppContext.APP_VERSION, versionModel.version, StringComparison.Ordinal) < 0)
+                    if (new Version(AppContext.APP_VERSION).CompareTo(Version.TryParse(versionModel.version, out var remoteVersion) ? remoteVersion : null) < 0)
                     {
                         if (!String.IsNullOrEmpty(versionModel.downloadUrl))
                         {
@@ -268,7 +268,7 @@ namespace BraveFen
             {
                 RequestApi api1 = new RequestApi();
                 var versionModel = api1.GetVersion();
-                if (String.Compare(AppContext.APP_VERSION, versionModel.version, StringComparison.Ordinal) < 0)
+                if (new Version(AppContext.APP_VERSION).CompareTo(Version.TryParse(versionModel.version, out var remoteVersion) ? remoteVersion : null) < 0)
                 {
                     if (!String.IsNullOrEmpty(versionModel.downloadUrl))
                     {
@@ -279,7 +279,7 @@ namespace BraveFen
                     {
                         // 强制更新
                         if (MessageBox.Show(String.Format("发现新版本：V{0}， 是否立即更新？", versionModel.version),
-                            "打印组件升级提示") == DialogResult.OK)
+                            "打印组件升级提示", MessageBoxButtons.OKCancel) == DialogResult.OK)
                         {
                             StartAutoUpdater(versionModel.downloadUpdater);
                             return true;
@@ -334,7 +334,7 @@ namespace BraveFen
         {
             try
             {
-                var cdn_url = $"http://update-server.example/data/Upgrade/{fileName}?rid={Guid.NewGuid().ToString("N")}";
+                var cdn_url = $"https://update-server.example/data/Upgrade/{fileName}?rid={Guid.NewGuid().ToString("N")}";
                 if (System.IO.File.Exists(localPath))
                 {
                     System.IO.File.SetAttributes(localPath, System.IO.FileAttributes.Normal);
@@ -350,6 +350,7 @@ namespace BraveFen
             }
             catch (Exception ex)
             {
+                LogHelper.LogInstance.Write(ex, LogMessageType.Error, "DownLoadRemoteFile");
                 return false;
             }
 
