@@ -3,6 +3,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using BraveFen;
+using NPOI.HSSF.UserModel;
 using Xunit;
 
 public class ExcelTests
@@ -22,8 +23,8 @@ public class ExcelTests
 
         var read = ExcelUtil.ImportExcel(path);
         Assert.Equal(new[] { "单号", "件数", "重量", "日期", "回单" }, read.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
-        // 日期是带日期格式的数字单元格，读回它的序列号
-        Assert.Equal(new object[] { "YD1", "2", "1.5", new DateTime(2024, 5, 6).ToOADate().ToString(), "TRUE" }, read.Rows.Cast<DataRow>().Single().ItemArray);
+        // 日期是带日期格式的数字单元格，按它的格式读回文字
+        Assert.Equal(new object[] { "YD1", "2", "1.5", "2024-05-06", "TRUE" }, read.Rows.Cast<DataRow>().Single().ItemArray);
         Assert.Equal(path, read.ExtendedProperties["excelPath"]);
     }
 
@@ -42,5 +43,17 @@ public class ExcelTests
         Assert.Equal(new object[] { "Li", "Wang" }, ExcelUtil.ImportExcel(path).Rows.Cast<DataRow>().Select(r => r["收件人"]));
         Assert.Null(ExcelUtil.ImportExcel(path, 5));
         Assert.Null(ExcelUtil.ImportExcel(Path.Combine(Path.GetTempPath(), "missing.xls")));
+
+        // 列名行上面的空行在文件里不存在：数据行一行不少
+        var workbook = new HSSFWorkbook();
+        var sheet = workbook.CreateSheet();
+        sheet.CreateRow(2).CreateCell(0).SetCellValue("收件人");
+        sheet.CreateRow(3).CreateCell(0).SetCellValue("Li");
+        sheet.CreateRow(4).CreateCell(0).SetCellValue("Wang");
+        using (var file = File.Create(path))
+        {
+            workbook.Write(file);
+        }
+        Assert.Equal(new object[] { "Li", "Wang" }, ExcelUtil.ImportExcel(path, 2).Rows.Cast<DataRow>().Select(r => r["收件人"]));
     }
 }

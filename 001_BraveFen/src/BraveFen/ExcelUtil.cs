@@ -201,9 +201,9 @@ namespace BraveFen
             }
 
             IEnumerator rows = sheet.GetRowEnumerator();
-            for (; headerIndex >= 0; headerIndex--)
+            // 行枚举只给出实际存在的行，跳到列名行为止
+            while (headerIndex >= 0 && rows.MoveNext() && ((IRow)rows.Current).RowNum < headerIndex)
             {
-                rows.MoveNext();
             }
 
             HSSFFormulaEvaluator eva = new HSSFFormulaEvaluator(workbook);
@@ -236,7 +236,9 @@ namespace BraveFen
                         switch (cellType)
                         {
                             case CellType.Numeric:
-                                dr[m] = cell.NumericCellValue.ToString();
+                                dr[m] = DateUtil.IsCellDateFormatted(cell)
+                                    ? new DataFormatter().FormatRawCellContents(cell.NumericCellValue, cell.CellStyle.DataFormat, cell.CellStyle.GetDataFormatString())
+                                    : cell.NumericCellValue.ToString();
                                 break;
                             case CellType.String:
                                 dr[m] = cell.StringCellValue;
@@ -292,9 +294,9 @@ namespace BraveFen
             }
 
             IEnumerator rows = sheet.GetRowEnumerator();
-            for (; headerIndex >= 0; headerIndex--)
+            // 行枚举只给出实际存在的行，跳到列名行为止
+            while (headerIndex >= 0 && rows.MoveNext() && ((IRow)rows.Current).RowNum < headerIndex)
             {
-                rows.MoveNext();
             }
 
             while (rows.MoveNext())
@@ -326,7 +328,9 @@ namespace BraveFen
                         switch (cellType)
                         {
                             case CellType.Numeric:
-                                dr[m] = cell.NumericCellValue.ToString();
+                                dr[m] = DateUtil.IsCellDateFormatted(cell)
+                                    ? new DataFormatter().FormatRawCellContents(cell.NumericCellValue, cell.CellStyle.DataFormat, cell.CellStyle.GetDataFormatString())
+                                    : cell.NumericCellValue.ToString();
                                 break;
                             case CellType.String:
                                 dr[m] = cell.StringCellValue;
