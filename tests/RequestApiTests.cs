@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -65,5 +66,10 @@ public class RequestApiTests
         Assert.Null(new RequestApi().GetVersion().version);
         Assert.Null(new RequestApi().GetApplicationInfoList());
         Assert.Contains("[Error] GetHttpWebResponse", File.ReadAllText(ClientFiles.Log));
+
+        // GetResultFromOpenApi 没有应答时再试两次，每次记两条（发请求体、取应答）
+        File.Delete(ClientFiles.Log);
+        Assert.Empty(WebApiUtil.GetResultFromOpenApi(new Dictionary<string, object>(), "web.v2.printBasic.getVersion"));
+        Assert.Equal(6, File.ReadAllText(ClientFiles.Log).Split(new[] { "[Error] GetHttpWebResponse" }, StringSplitOptions.None).Length - 1);
     }
 }

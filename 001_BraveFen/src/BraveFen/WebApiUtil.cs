@@ -39,12 +39,12 @@ namespace BraveFen
             {
                 JObject result = null;
                 string requestJson = JsonConvert.SerializeObject(requestData);
-                // Up to three attempts. An exception in any attempt ends the loop and an empty
-                // JObject is returned.
+                // Up to three attempts while the answer is empty (no response). An exception in any
+                // attempt ends the loop and an empty JObject is returned.
                 for (int i = 0; i < 3; i++)
                 {
                     result = HttpRequest(requestJson, serviceUrl);
-                    if (result != null)
+                    if (result != null && result.HasValues)
                     {
                         return result;
                     }
