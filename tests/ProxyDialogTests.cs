@@ -28,6 +28,7 @@ public class ProxyDialogTests
             dialog.Show();
             Ui.Find<DSkinTextBox>(dialog, "txtProxy_Address").Text = "127.0.0.1";
             Ui.Find<DSkinTextBox>(dialog, "txtProxy_Port").Text = " 9 ";
+            Ui.Find<DSkinTextBox>(dialog, "txtProxy_Domain").Text = "CORP";
             Ui.Find<CheckBox>(dialog, "chkUseProxy").Checked = true;
             // 代理端口没有服务：页面加载失败
             Assert.False(Reload(Ui.Find<Control>(dialog, "btnTest")));
@@ -49,6 +50,7 @@ public class ProxyDialogTests
             dialog.Show();
             Assert.Equal("127.0.0.1", Ui.Find<DSkinTextBox>(dialog, "txtProxy_Address").Text);
             Assert.Equal("9", Ui.Find<DSkinTextBox>(dialog, "txtProxy_Port").Text);
+            Assert.Equal("CORP", Ui.Find<DSkinTextBox>(dialog, "txtProxy_Domain").Text);
             var useProxy = Ui.Find<CheckBox>(dialog, "chkUseProxy");
             Assert.True(useProxy.Checked);
 

@@ -30,8 +30,8 @@ namespace BraveFen
             this.BackColor = System.Drawing.Color.Transparent;
             this.CaptionBackColors = null;
 
-            // Replaces the designer's MiddleCenter, so text begins at the top-left of the fixed
-            // 323×56 label.
+            // Replaces the designer's MiddleCenter, so text begins at the top-left of the label,
+            // which is 323×56 at the designer's size and grows with the window's height.
             lblMessage.TextAlign = System.Drawing.ContentAlignment.TopLeft;
         }
 
@@ -54,7 +54,10 @@ namespace BraveFen
                 Message = message
             };
 
-            return frm.ShowDialog();
+            using (frm)
+            {
+                return frm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -73,7 +76,10 @@ namespace BraveFen
                 Text = caption
             };
 
-            return frm.ShowDialog();
+            using (frm)
+            {
+                return frm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -94,7 +100,10 @@ namespace BraveFen
                 Height = height
             };
 
-            return frm.ShowDialog();
+            using (frm)
+            {
+                return frm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -119,7 +128,10 @@ namespace BraveFen
                 frm.btnCancel.Text = btnCancelTxt;
             }
 
-            return frm.ShowDialog();
+            using (frm)
+            {
+                return frm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -134,7 +146,10 @@ namespace BraveFen
             frm.btnCancel.Visible = false;
             frm.Text = caption;
             frm.Message = message;
-            return frm.ShowDialog();
+            using (frm)
+            {
+                return frm.ShowDialog();
+            }
         }
 
         public static DialogResult ShowInfo(string message, string caption, string btnOkTxt = null, int height = 0)
@@ -152,7 +167,10 @@ namespace BraveFen
             {
                 frm.Height = height;
             }
-            return frm.ShowDialog();
+            using (frm)
+            {
+                return frm.ShowDialog();
+            }
         }
 
         #region 事件
@@ -196,7 +214,7 @@ namespace BraveFen
             // 
             // lblMessage
             // 
-            this.lblMessage.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
+            this.lblMessage.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.lblMessage.AutoSize = false;
             this.lblMessage.Location = new System.Drawing.Point(20, 50);
             this.lblMessage.Name = "lblMessage";
@@ -206,6 +224,7 @@ namespace BraveFen
             // 
             // btnOK
             // 
+            this.btnOK.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.btnOK.BaseColor = System.Drawing.Color.FromArgb(115, 82, 191);
             this.btnOK.ButtonBorderColor = System.Drawing.Color.FromArgb(115, 82, 191);
             this.btnOK.ButtonBorderWidth = 1;
@@ -229,6 +248,7 @@ namespace BraveFen
             // 
             // btnCancel
             // 
+            this.btnCancel.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left;
             this.btnCancel.BaseColor = System.Drawing.Color.White;
             this.btnCancel.ButtonBorderWidth = 1;
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
@@ -268,6 +288,7 @@ namespace BraveFen
             this.IconRectangle = new System.Drawing.Rectangle(10, 12, 19, 19);
             this.IsLayeredWindowForm = false;
             this.Name = "FrmMessageBox";
+            this.Load += new System.EventHandler(this.FrmMessageBoxNew_Load);
             this.ShowInTaskbar = false;
             this.ShowShadow = true;
             this.ShowSystemMenu = true;

@@ -81,7 +81,10 @@ namespace BraveFen
                 Message = message
             };
 
-            return frm.ShowDialog();
+            using (frm)
+            {
+                return frm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -98,7 +101,10 @@ namespace BraveFen
                 Text = caption
             };
 
-            return frm.ShowDialog();
+            using (frm)
+            {
+                return frm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -117,7 +123,10 @@ namespace BraveFen
                 Height = height
             };
 
-            return frm.ShowDialog();
+            using (frm)
+            {
+                return frm.ShowDialog();
+            }
         }
 
         /// <summary>
@@ -130,8 +139,19 @@ namespace BraveFen
                 Message = message,
                 Text = caption,
             };
+            if (btnOkTxt != null)
+            {
+                frm.Controls["btnOK"].Text = btnOkTxt;
+            }
+            if (btnCancelTxt != null)
+            {
+                frm.Controls["btnCancel"].Text = btnCancelTxt;
+            }
 
-            return frm.ShowDialog();
+            using (frm)
+            {
+                return frm.ShowDialog();
+            }
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
@@ -176,14 +196,15 @@ namespace BraveFen
 
         /// <summary>
         /// Builds a proxy from the fields, makes it current, stores it in the login cache under
-        /// "ProxyInfo" and applies it to the main window, in that order. Address and port are only
-        /// trimmed, so an empty port is stored as "".
+        /// "ProxyInfo" and applies it to the main window, in that order. Address, port and domain are
+        /// only trimmed, so an empty port is stored as "".
         /// </summary>
         private void Test()
         {
             var proxy = new BraveFen.Core.Models.Proxy();
             proxy.ProxyUrl = this.txtProxy_Address.Text.Trim();
             proxy.ProxyPort = this.txtProxy_Port.Text.Trim();
+            proxy.ProxyDomain = this.txtProxy_Domain.Text.Trim();
             // Blank or whitespace-only input is stored as null rather than "", e.g. "  " becomes
             // null while " bob " becomes "bob".
             proxy.ProxyUsername = string.IsNullOrEmpty(this.txtProxy_UserName.Text.Trim()) ? null : this.txtProxy_UserName.Text.Trim();
