@@ -119,6 +119,7 @@ namespace BraveFen
             }
             catch (Exception ex)
             {
+                LogHelper.LogInstance.Write(ex, LogMessageType.Error, "FrmMainWeb");
             }
             dSkinBaseControl1.MouseDown += windowMove_MouseDown;
             dSkinBaseControl1.MouseMove += windowMove_MouseMove;
@@ -378,8 +379,8 @@ namespace BraveFen
                 base.WndProc(ref m);
                 if (m.Msg == WM_NCHITTEST)
                 {
-                    int x = (int)m.LParam & 0xFFFF;
-                    int y = ((int)m.LParam >> 16) & 0xFFFF;
+                    int x = (short)((long)m.LParam & 0xFFFF);
+                    int y = (short)(((long)m.LParam >> 16) & 0xFFFF);
                     Point p = new Point(x, y);
                     p = PointToClient(p);
                     if (p.X <= 5)
@@ -439,7 +440,7 @@ namespace BraveFen
         #region 网页显示警告信息
         public void ShowMessageInJs(string msg, string type = "warning")
         {
-            msg = string.Format("webApi_message({{showClose: true,message: '{0}',type: '{1}'}})", msg, type);
+            msg = string.Format("webApi_message({{showClose: true,message: {0},type: '{1}'}})", JsonConvert.ToString(msg, '\''), type);
             ExcuteJs(msg);
         }
         #endregion
@@ -591,8 +592,10 @@ namespace BraveFen
         private void pic_setting_proxy_Click(object sender, EventArgs e)
         {
             //弹出代理设置框           
-            FrmSetProxy frp = new FrmSetProxy();
-            frp.ShowDialog();        
+            using (FrmSetProxy frp = new FrmSetProxy())
+            {
+                frp.ShowDialog();
+            }
         }
         //获取界面数据 
         private void getCacheInfo()
@@ -620,8 +623,10 @@ namespace BraveFen
         private void btnOK_Click(object sender, EventArgs e)
         {
            
-            FrmSetProxy frp = new FrmSetProxy();            
-            frp.ShowDialog(); 
+            using (FrmSetProxy frp = new FrmSetProxy())
+            {
+                frp.ShowDialog();
+            }
         }   
         #region 离线包
         private void HandleOfflinePackage()
@@ -787,7 +792,7 @@ namespace BraveFen
                 string[] directorys = Directory.GetDirectories(absUrl);
 
                 //当前的离线包版本
-                var currentV = dSkinTextBox1.Text;
+                var currentV = (string)Invoke(new Func<string>(() => dSkinTextBox1.Text));
                 var currentP = "";
                 if (currentV.Length > 10)
                 {
