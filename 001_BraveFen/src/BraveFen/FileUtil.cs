@@ -71,9 +71,12 @@ namespace BraveFen
                 byte[] bt = Convert.FromBase64String(base64Img);
                 MemoryStream ms = new MemoryStream();
                 ms.Write(bt, 0, bt.Length);
+                // 返回的图片在使用期间需要数据流保持打开，这里不关闭
                 Bitmap image = new Bitmap(ms);
-                Image.FromStream(ms).Save(path);
-                ms.Close();
+                using (Image saved = Image.FromStream(ms))
+                {
+                    saved.Save(path);
+                }
                 return image;
             }
             catch (Exception)

@@ -744,11 +744,11 @@ namespace IDSkin.IControl
                 this.DuiBackgroundRender.BorderColor = RegexErrorColor;
                 return false;
             }
-            DuiBackgroundRender.BorderColor = UnFocusedBorderColor;
+            DuiBackgroundRender.BorderColor = _innertTextBox.Focused ? FocusedBorderColor : UnFocusedBorderColor;
             if (Isregex)
             {
                 // When emptyValidate is false, blank or whitespace-only text passes and keeps the
-                // unfocused border.
+                // focused or unfocused border.
                 if (!emptyValidate && string.IsNullOrWhiteSpace(_innertTextBox.Text))
                 {
                     return b;
@@ -758,7 +758,7 @@ namespace IDSkin.IControl
                 // pattern accepts everything. An invalid pattern throws ArgumentException.
                 if (Regex.IsMatch(_innertTextBox.Text.Trim(), RegexExpression))
                 {
-                    DuiBackgroundRender.BorderColor = UnFocusedBorderColor;
+                    DuiBackgroundRender.BorderColor = _innertTextBox.Focused ? FocusedBorderColor : UnFocusedBorderColor;
                     // An empty string clears the error tooltip left by an earlier failed check.
                     this.dSkinToolTip1.SetToolTip(_innertTextBox, "");
                 }
