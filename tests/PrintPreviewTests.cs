@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
+using System.Threading.Tasks;
 using PrintUtil;
 using Xunit;
 
@@ -142,6 +143,11 @@ public class PrintPreviewTests
 
         var label = Preview("[{type:3,x:10,y:10,width:20,height:20,field:'到付'}]");
         Assert.Equal(Color.Black.ToArgb(), label.GetPixel(Px(11), Px(29)).ToArgb());
+
+        // 主机名较长、路径里有中文的地址不是图片网址，很快画成标注
+        var url = Task.Run(() => Preview("[{type:3,x:10,y:10,width:20,height:20,field:'http://img.example-logistics-company-images-server.com/logo图.png'}]"));
+        Assert.True(url.Wait(TimeSpan.FromSeconds(10)));
+        Assert.Equal(Color.Black.ToArgb(), url.Result.GetPixel(Px(11), Px(29)).ToArgb());
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Drawing;
 using PrintUtil;
 using Xunit;
 
@@ -17,14 +18,19 @@ public class PrintTests
         Assert.Equal("", result);
         Assert.Equal(1, pdf.Item1);
         Assert.Contains("No. YD20240001", pdf.Item2);
+
+        // 136Stub 与 136 用同一纸张：100 x 136 mm
+        pdf = PrintedPdf.Of(() => result = PrintUtil.PrintUtil.Print(PrintedPdf.Printer, Template, "{no:'YD20240002'}", "136Stub"));
+        Assert.Contains("Page size:       283 x 385 pts", pdf.Item3);
     }
 
     [Fact]
     public void Print_refuses_a_blank_or_unknown_printer()
     {
-        Assert.Equal("您设置的默认打印机不存在", PrintUtil.PrintUtil.Print(" ", Template, "{}"));
+        Assert.Equal("未设置默认打印机", PrintUtil.PrintUtil.Print(" ", Template, "{}"));
         Assert.Equal("您设置的默认打印机不存在", PrintUtil.PrintUtil.Print("NoSuchPrinter", Template, "{}"));
         Assert.Equal("您设置的默认打印机不存在", PrintUtil.PrintUtil.Print_New(new List<PrintInfoModel>(), "NoSuchPrinter"));
+        Assert.Equal("未设置默认打印机", PrintUtil.PrintUtil.Print_New(new List<PrintInfoModel>(), ""));
     }
 
     [Fact]
@@ -56,6 +62,17 @@ public class PrintTests
                 Assert.Contains("YD9-1-3-", pdf.Item2);
                 Assert.Contains("YD9-3-3-", pdf.Item2);
             }
+        }
+
+        // 地址折行：每一行都放得进 56 mm 宽的框
+        using (var page = new Bitmap(400, 100))
+        using (var g = Graphics.FromImage(page))
+        using (var font = new Font("宋体", 12, FontStyle.Bold))
+        {
+            g.PageUnit = GraphicsUnit.Millimeter;
+            var lines = g.SplitTextToLines(56, "上海市浦东新区张江高科技园区博云路二号浦软大厦十二楼", font);
+            Assert.True(lines.Count > 1);
+            Assert.All(lines, l => Assert.True(g.MeasureString(l, font).Width < 56));
         }
     }
 }

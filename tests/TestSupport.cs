@@ -306,9 +306,9 @@ static class PrintedPdf
     private static readonly string Folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "PDF");
 
     /// <summary>
-    /// 执行打印并返回新 PDF 的页数和文本
+    /// 执行打印并返回新 PDF 的页数、文本和 pdfinfo 的输出
     /// </summary>
-    public static Tuple<int, string> Of(Action print)
+    public static Tuple<int, string, string> Of(Action print)
     {
         Directory.CreateDirectory(Folder);
         var before = Directory.GetFiles(Folder);
@@ -321,7 +321,7 @@ static class PrintedPdf
             return pdf != null && (info = Run("pdfinfo", "\"" + pdf + "\"")).Contains("Pages:");
         }, "a PDF from CUPS-PDF", 60);
         var pages = int.Parse(info.Split('\n').Single(l => l.StartsWith("Pages:")).Substring(6).Trim());
-        return Tuple.Create(pages, Run("pdftotext", "-layout \"" + pdf + "\" -"));
+        return Tuple.Create(pages, Run("pdftotext", "-layout \"" + pdf + "\" -"), info);
     }
 
     private static string Run(string tool, string args)

@@ -18,8 +18,8 @@ namespace PrintUtil
                 var imageBytes = Convert.FromBase64String(base64Img);
                 MemoryStream ms = new MemoryStream();
                 ms.Write(imageBytes, 0, imageBytes.Length);
+                // 返回的图片在使用期间需要数据流保持打开，这里不关闭
                 Bitmap image = new Bitmap(ms);
-                ms.Close();
                 return image;
             }
             catch (Exception)

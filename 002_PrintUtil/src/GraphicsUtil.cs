@@ -316,6 +316,7 @@ namespace PrintUtil
             {
                 var img = Code128Rendering.MakeBarcodeImage(code, 1, true);
                 g.DrawImage(img, x, y, codeBarWidth, codeBarHeight);
+                img.Dispose();
             }
 
             if (codeText == null)
@@ -535,7 +536,7 @@ namespace PrintUtil
             var canPrintCount = 0;
             for (var i = 0; i < text.Length; i++)
             {
-                var line = text.Substring(0, i);
+                var line = text.Substring(0, i + 1);
                 if (g.MeasureString(line, font).Width >= areaWidth)
                 {
                     break;

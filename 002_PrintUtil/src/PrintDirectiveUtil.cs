@@ -86,6 +86,7 @@ namespace PrintUtil
             if ((!string.IsNullOrEmpty(text)) && (text.Length >= 2) && (text.Substring(0, 2) == "备注"))
             {
                 directive.fontSize = 12;
+                font.Dispose();
                 font = new Font(directive.fontFamily, directive.fontSize, directive.fontStyle);
             }
 
@@ -104,6 +105,7 @@ namespace PrintUtil
             {
                 g.DrawText(directive.x, directive.y, directive.width, directive.height, text, font, directive.align);
             }
+            font.Dispose();
         }
 
         private static void DrawImage(Graphics g, DirectiveModel directive, string dataJson)
@@ -111,7 +113,7 @@ namespace PrintUtil
             var str = GetParameterText(directive.field, directive.trimChars, dataJson);
 
 
-            string str1 = @"^https?:\/\/(([a-zA-Z0-9_-])+(\.)?)*(:\d+)?(\/((\.)?(\?)?=?&?[a-zA-Z0-9_-](\?)?)*)*$";
+            string str1 = @"^https?:\/\/([a-zA-Z0-9_-]+(\.[a-zA-Z0-9_-]+)*\.?)?(:\d+)?(\/((\.)?(\?)?=?&?[a-zA-Z0-9_-](\?)?)*)*$";
             string str2 = @"^\s*data:([a-z]+\/[a-z0-9-+.]+(;[a-z-]+=[a-z0-9-]+)?)?(;base64)?,([a-z0-9!$&',()*+;=\-._~:@\/?%\s]*?)\s*$";
 
             Image img = null;
@@ -120,12 +122,18 @@ namespace PrintUtil
             {
                 if (Regex.IsMatch(str, str1)) //判断是否为图片的url
                 {
-                    var stream = WebRequest.Create(str).GetResponse().GetResponseStream();
-                    if (stream == null)
+                    using (var response = WebRequest.Create(str).GetResponse())
                     {
-                        return;
+                        var stream = response.GetResponseStream();
+                        if (stream == null)
+                        {
+                            return;
+                        }
+                        // 图片在使用期间需要数据流保持打开，先读到内存里
+                        var memory = new MemoryStream();
+                        stream.CopyTo(memory);
+                        img = Image.FromStream(memory);
                     }
-                    img = Image.FromStream(stream);
                 }
                 else if (Regex.IsMatch(str, str2, RegexOptions.IgnoreCase))
                 {
@@ -134,7 +142,7 @@ namespace PrintUtil
                 }
                 else if (str == "icon-receive")
                 {
-                    img = Image.FromFile("Images/icon-receive.png");
+                    img = Image.FromFile(Path.Combine(Application.StartupPath, "Images/icon-receive.png"));
                 }
                 else if (IsFileInStartupPath(str))
                 {
@@ -148,12 +156,14 @@ namespace PrintUtil
                     {
                         var font = CreateFont(directive);
                         g.DrawTextInWhiteBrush(directive.x, directive.y, str, directive.width, directive.height, font);
+                        font.Dispose();
                     }
                 }
 
                 if (img != null)
                 {
                     g.DrawImage(directive.x, directive.y, directive.width, directive.height, img);
+                    img.Dispose();
                 }
             }
             catch (Exception)
@@ -188,6 +198,7 @@ namespace PrintUtil
 
             var lineWidth = directive.lineWidth > 0 ? directive.lineWidth : 0.5f;
             g.DrawCircle(directive.x, directive.y, directive.diameter, font, text, lineWidth);
+            font.Dispose();
         }
 
         private static void DrawBarcode(Graphics g, DirectiveModel directive, string dataJson)
@@ -204,6 +215,7 @@ namespace PrintUtil
 
             var font = CreateFont(directive);
             g.DrawBarcode(directive.x, directive.y, directive.width, directive.height, parameterText, font, codeText);
+            font.Dispose();
         }
 
         /// <summary>

@@ -91,13 +91,12 @@ namespace PrintUtil
                 result = "未设置默认打印机";
             }
 
-            if (!PrinterSettings.InstalledPrinters.Cast<string>().Contains(printerName))
+            else if (!PrinterSettings.InstalledPrinters.Cast<string>().Contains(printerName))
             {
                 result = "您设置的默认打印机不存在";
             }
 
-            // Both printer checks run before this return. A blank name also fails the
-            // installed-printer lookup.
+            // A blank name gives its own message before the installed-printer lookup.
             if (!string.IsNullOrWhiteSpace(result))
             {
                 return result;
@@ -144,6 +143,7 @@ namespace PrintUtil
                     printDocument.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize("Elroren210", ConvertMmToInch(100), ConvertMmToInch(210));
                     break;
                 case "136":
+                case "136Stub":
                     printDocument.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize("Elroren136", ConvertMmToInch(100), ConvertMmToInch(136));
                     break;
                 case "A4":
@@ -156,8 +156,7 @@ namespace PrintUtil
                 case "oneCopy":
                 case "oneCopySub":
                     printDocument.DefaultPageSettings.PaperSize = new System.Drawing.Printing.PaperSize("ElrorenCopy", ConvertMmToInch(100), ConvertMmToInch(130));
-                    // Template types not listed here, such as "136Stub", keep the printer's
-                    // default paper size.
+                    // Template types not listed here keep the printer's default paper size.
                     break;
             }
         }
@@ -182,7 +181,7 @@ namespace PrintUtil
                 result = "未设置默认打印机";
             }
 
-            if (!PrinterSettings.InstalledPrinters.Cast<string>().Contains(printerName))
+            else if (!PrinterSettings.InstalledPrinters.Cast<string>().Contains(printerName))
             {
                 result = "您设置的默认打印机不存在";
             }
@@ -272,14 +271,17 @@ namespace PrintUtil
                 printDocument.Print();
             }
             catch (Exception)
-            { }
+            {
+                // 中途失败时页码留在中间，下一次从第一页开始
+                pageIndex = 1;
+            }
 
 
         }
 
         /// <summary>
-        /// Tag page number, starting at 1. Each handler resets it to 1 after the last page so the
-        /// next job starts over.
+        /// Tag page number, starting at 1. Each handler resets it to 1 after the last page, and a
+        /// failed job resets it too, so the next job starts over.
         /// </summary>
         private static int pageIndex = 1;
         private static TagPrintModel tagPrintModel = new TagPrintModel();
@@ -308,6 +310,7 @@ namespace PrintUtil
                 //条码
                 Image bit1 = GenCode128.Code128Rendering.MakeBarcodeImage(sendDepotCode, 1, true);
                 g.DrawImage(bit1, 3, 10, 78, 12);
+                bit1.Dispose();
                 DrawString2(g, 10, 23, sendDepotCode2, 16, FontStyle.Bold, "宋体");
                 DrawString2(g, 3, 30, "派货点部:", 14, FontStyle.Regular, "宋体");
                 DrawString2(g, 25, 30, "", 14, FontStyle.Bold, "宋体");
@@ -350,6 +353,7 @@ namespace PrintUtil
                 //条码
                 Image bit1 = GenCode128.Code128Rendering.MakeBarcodeImage(sendDepotCode, 1, true);
                 g.DrawImage(bit1, 3, 20, 78, 12);
+                bit1.Dispose();
                 #endregion
                 pageIndex = pageIndex + 1;
             }
@@ -376,6 +380,7 @@ namespace PrintUtil
                 //条码
                 Image bit1 = GenCode128.Code128Rendering.MakeBarcodeImage(sendDepotCode, 1, true);
                 g.DrawImage(bit1, 3, 6, 78, 12);
+                bit1.Dispose();
                 DrawString2(g, 10, 20, sendDepotCode2, 16, FontStyle.Bold, "宋体");
 
                 DrawString2(g, 3, 27, "服务方式:", 12, FontStyle.Regular, "宋体");
@@ -388,6 +393,7 @@ namespace PrintUtil
                 Font fontText = new Font("宋体", 12, FontStyle.Bold);
                 // The address gets a 56 x 12 mm box. Lines that do not fit are dropped.
                 g.DrawWordWrapText(25, 37, 56, 12, tagPrintModel.sjAddress, fontText);
+                fontText.Dispose();
 
                 DrawString2(g, 3, 48, "打印时间:", 8, FontStyle.Regular, "宋体");
                 DrawString2(g, 25, 48, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), 8, FontStyle.Bold, "宋体");
@@ -436,6 +442,7 @@ namespace PrintUtil
         {
             Font printerFont = new Font(familyName, fontSize, fontStyle);
             g.DrawString(printString, printerFont, Brushes.Black, x, y);
+            printerFont.Dispose();
         }
 
         /// <summary>
@@ -522,7 +529,7 @@ namespace PrintUtil
 
             for (int i = 0; i < text.Length; i++)
             {
-                var currStr = text.Substring(0, i);
+                var currStr = text.Substring(0, i + 1);
                 if (g.MeasureString(currStr, font).Width >= areaWidth)
                 {
                     break;
