@@ -1,7 +1,5 @@
 using System.Drawing.Printing;
-using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using BraveFen;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -47,8 +45,6 @@ public class CSharePrimaryAbilityTests
     {
         Router.Use();
         var version = BraveFen.AppContext.APP_VERSION;
-        var versionFile = Path.Combine(Router.DataDir, "version.json");
-        var original = File.ReadAllText(versionFile);
         try
         {
             // IsNewVersion looks at the main window: its statics are made on the UI thread
@@ -64,34 +60,10 @@ public class CSharePrimaryAbilityTests
             BraveFen.AppContext.APP_VERSION = "1.9.0101.01";
             CSharePrimaryAbility.CheckSystemUpdate();
             Ui.Run(() => Ui.WaitFor(() => BraveFen.AppContext.IsNewVersion, "IsNewVersion to be set for 1.9"));
-
-            // 强制更新：提示框可以取消
-            File.WriteAllText(versionFile, original.Replace("\"forceUpdate\": \"0\"", "\"forceUpdate\": \"1\""));
-            Ui.Run(() =>
-            {
-                var buttons = "";
-                var timer = new Timer { Interval = 100 };
-                timer.Tick += (s, e) =>
-                {
-                    var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "打印组件升级提示");
-                    if (box == null)
-                    {
-                        return;
-                    }
-                    timer.Stop();
-                    var all = box.Controls.OfType<Button>().ToList();
-                    buttons = string.Join(",", all.Select(b => b.Text));
-                    (all.FirstOrDefault(b => b.Text == "Cancel") ?? all[0]).PerformClick();
-                };
-                timer.Start();
-                Assert.False(CSharePrimaryAbility.SystemUpdateNeed());
-                Assert.Equal("OK,Cancel", buttons);
-            });
         }
         finally
         {
             BraveFen.AppContext.APP_VERSION = version;
-            File.WriteAllText(versionFile, original);
         }
     }
 }

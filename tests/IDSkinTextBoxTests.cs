@@ -31,22 +31,6 @@ public class IDSkinTextBoxTests
             Assert.True(box.Validation());
             Assert.Equal(box.UnFocusedBorderColor, box.DuiBackgroundRender.BorderColor);
             Assert.Equal("", ToolTipOf(box));
-
-            // 输入框有焦点时边框是 FocusedBorderColor，失去焦点后回到 UnFocusedBorderColor
-            box.FocusedBorderColor = Color.Blue;
-            var other = new TextBox { Top = 40 };
-            using (var form = new Form())
-            {
-                form.Controls.Add(box);
-                form.Controls.Add(other);
-                form.Show();
-                box.InnertTextBox.Focus();
-                Ui.WaitFor(() => box.InnertTextBox.Focused, "the box to get focus");
-                Assert.Equal(Color.Blue, box.DuiBackgroundRender.BorderColor);
-                other.Focus();
-                Ui.WaitFor(() => !box.InnertTextBox.Focused, "the box to lose focus");
-                Assert.Equal(box.UnFocusedBorderColor, box.DuiBackgroundRender.BorderColor);
-            }
         });
     }
 

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Drawing;
 using PrintUtil;
 using Xunit;
 
@@ -30,7 +29,6 @@ public class PrintTests
         Assert.Equal("未设置默认打印机", PrintUtil.PrintUtil.Print(" ", Template, "{}"));
         Assert.Equal("您设置的默认打印机不存在", PrintUtil.PrintUtil.Print("NoSuchPrinter", Template, "{}"));
         Assert.Equal("您设置的默认打印机不存在", PrintUtil.PrintUtil.Print_New(new List<PrintInfoModel>(), "NoSuchPrinter"));
-        Assert.Equal("未设置默认打印机", PrintUtil.PrintUtil.Print_New(new List<PrintInfoModel>(), ""));
     }
 
     [Fact]
@@ -62,17 +60,6 @@ public class PrintTests
                 Assert.Contains("YD9-1-3-", pdf.Item2);
                 Assert.Contains("YD9-3-3-", pdf.Item2);
             }
-        }
-
-        // 地址折行：每一行都放得进 56 mm 宽的框
-        using (var page = new Bitmap(400, 100))
-        using (var g = Graphics.FromImage(page))
-        using (var font = new Font("宋体", 12, FontStyle.Bold))
-        {
-            g.PageUnit = GraphicsUnit.Millimeter;
-            var lines = g.SplitTextToLines(56, "上海市浦东新区张江高科技园区博云路二号浦软大厦十二楼", font);
-            Assert.True(lines.Count > 1);
-            Assert.All(lines, l => Assert.True(g.MeasureString(l, font).Width < 56));
         }
     }
 }

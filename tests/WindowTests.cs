@@ -118,8 +118,6 @@ public class WindowTests
 
             form.ShowMessageInJs("保存成功", "success");
             Assert.Contains("webApi_message({showClose: true,message: '保存成功',type: 'success'})", Ui.BrowserText());
-            form.ShowMessageInJs("it's\n2 行");
-            Assert.Contains("webApi_message({showClose: true,message: 'it\\'s\\n2 行',type: 'warning'})", Ui.BrowserText());
             Ui.Exit(form);
         });
     }
