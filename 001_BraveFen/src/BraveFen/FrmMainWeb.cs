@@ -792,7 +792,7 @@ namespace BraveFen
                 string[] directorys = Directory.GetDirectories(absUrl);
 
                 //当前的离线包版本
-                var currentV = (string)Invoke(new Func<string>(() => dSkinTextBox1.Text));
+                var currentV = InvokeRequired ? (string)Invoke(new Func<string>(() => dSkinTextBox1.Text)) : dSkinTextBox1.Text;
                 var currentP = "";
                 if (currentV.Length > 10)
                 {
