@@ -134,24 +134,7 @@ namespace BraveFen
         /// </summary>
         public static DialogResult ShowQuery(string message, string caption, string btnOkTxt = null, string btnCancelTxt = null)
         {
-            var frm = new FrmMessageBox()
-            {
-                Message = message,
-                Text = caption,
-            };
-            if (btnOkTxt != null)
-            {
-                frm.Controls["btnOK"].Text = btnOkTxt;
-            }
-            if (btnCancelTxt != null)
-            {
-                frm.Controls["btnCancel"].Text = btnCancelTxt;
-            }
-
-            using (frm)
-            {
-                return frm.ShowDialog();
-            }
+            return FrmMessageBox.ShowQuery(message, caption, btnOkTxt, btnCancelTxt);
         }
 
         private void btnCancel_Click(object sender, EventArgs e)
