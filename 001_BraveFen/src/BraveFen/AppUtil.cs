@@ -72,7 +72,7 @@ namespace BraveFen
         /// <summary>
         /// 解压到压缩包所在目录下的md5文件夹
         /// </summary>
-        public static void ZipCompress(string zipPath, string md5)
+        public static void ExtractZip(string zipPath, string md5)
         {
             var target = Path.Combine(Path.GetDirectoryName(zipPath), md5);
             if (Directory.Exists(target))

@@ -83,7 +83,7 @@ namespace BraveFen
         /// <summary>
         /// 检查算法是否有重复出现
         /// </summary>
-        public static void CheckOnece()
+        public static void CheckOnce()
         {
             List<string> _list = new List<string>();
             for (var i = 0; i < 400000; i++)

@@ -607,7 +607,7 @@ namespace BraveFen
                 AppUtil.GetOrSetLastLoginCacheData(ref AppContext.LoginCacheData, false);
                 if (AppContext.LoginCacheData.ContainsKey(CACHEKEY_PROXYINFO))
                 {
-                    AppContext.MyProxy = BinaryFormatterUtil.Desrialize<Proxy>(AppContext.LoginCacheData[CACHEKEY_PROXYINFO]);
+                    AppContext.MyProxy = BinaryFormatterUtil.Deserialize<Proxy>(AppContext.LoginCacheData[CACHEKEY_PROXYINFO]);
                 }
             }
             catch (Exception ex)
@@ -647,7 +647,7 @@ namespace BraveFen
                 {
                     OfflineModel = JsonConvert.DeserializeObject<OfflinePackage>(settingJson);
                 }
-                Implement(OfflineModel);
+                ApplyOfflinePackage(OfflineModel);
             }
             catch (Exception ex)
             {
@@ -657,7 +657,7 @@ namespace BraveFen
         /// 实施下载离线化包
         /// </summary>
         /// <param name="offlineModel">本地记录json数据</param>
-        private void Implement(OfflinePackage offlineModel)
+        private void ApplyOfflinePackage(OfflinePackage offlineModel)
         {
             if (offlineModel == null)
                 return;
@@ -716,7 +716,7 @@ namespace BraveFen
                     try
                     {
                         //解压
-                        AppUtil.ZipCompress(path, md5);
+                        AppUtil.ExtractZip(path, md5);
                         //异步记录操作日志
                         new RequestApi().AddLog(md5, url, "解压成功", "1");
                         //解压成功才保存
@@ -726,13 +726,13 @@ namespace BraveFen
                         //删除txt文件
                         File.Delete(savePath + "\\" + md5 + ".txt");
                         //清除垃圾
-                        DeleteFlie(md5);
+                        DeleteFile(md5);
                     }
                     catch (Exception ex)
                     {
                         new RequestApi().AddLog(md5, url, "解压失败:" + ex.Message, "0");
                         //再次解压
-                        AppUtil.ZipCompress(path, md5);
+                        AppUtil.ExtractZip(path, md5);
                     }
                 }
             }
@@ -777,7 +777,7 @@ namespace BraveFen
         /// 删除无用的离线包文件
         /// </summary>
         /// <param name="md5"></param>
-        public void DeleteFlie(string md5)
+        public void DeleteFile(string md5)
         {
 
             try

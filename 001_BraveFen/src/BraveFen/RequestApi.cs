@@ -16,7 +16,7 @@ namespace BraveFen
         /// <summary>
         /// 获取版本信息
         /// </summary>
-        private JObject Get_Version()
+        private JObject GetVersionApi()
         {
             return WebApiUtil.HttpRequest("{}", "web.v2.printBasic.getVersion");
         }
@@ -92,7 +92,7 @@ namespace BraveFen
         public VersionModel GetVersion()
         {
             VersionModel result = new VersionModel();
-            var obj = Get_Version();
+            var obj = GetVersionApi();
             // A failed request yields an empty JObject. Then obj["code"] is null, As<string> turns
             // it into "", and the empty default model comes back instead of null.
             if (obj["code"].As<string>() == "0")

@@ -9,7 +9,7 @@ namespace BraveFen.Common.Helper
         /// <summary>
         /// Base64字符串反序列化为对象（AppUtil.Serialize 的逆过程）
         /// </summary>
-        public static T Desrialize<T>(string str)
+        public static T Deserialize<T>(string str)
         {
             using (var ms = new MemoryStream(Convert.FromBase64String(str)))
             {
