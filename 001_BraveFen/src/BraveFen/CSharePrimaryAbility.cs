@@ -21,7 +21,7 @@ namespace BraveFen
         /// <summary>
         /// 默认打印机标识
         /// </summary>
-        private const string _default_printer_name = "defaultPrinterKey";
+        private const string _defaultPrinterKey = "defaultPrinterKey";
 
         private const string _loginInfoKey = "_loginInfoKey";
 
@@ -186,7 +186,7 @@ namespace BraveFen
         {
             try
             {
-                CacheUtil.SaveCacheScalar(_default_printer_name, printerName);
+                CacheUtil.SaveCacheScalar(_defaultPrinterKey, printerName);
                 return true;
             }
             catch (Exception)
@@ -201,7 +201,7 @@ namespace BraveFen
         /// <returns></returns>
         public static string GetDefaultPrinter()
         {
-            string defaultPrinter = CacheUtil.GetCacheScalar(_default_printer_name, "");
+            string defaultPrinter = CacheUtil.GetCacheScalar(_defaultPrinterKey, "");
             if (string.IsNullOrEmpty(defaultPrinter))
             {
                 PrintDocument pd = new PrintDocument();
@@ -219,8 +219,7 @@ namespace BraveFen
             {
                 try
                 {
-                    RequestApi api1 = new RequestApi();
-                    var versionModel = api1.GetVersion();
+                    var versionModel = new RequestApi().GetVersion();
                     if (new Version(AppContext.APP_VERSION).CompareTo(Version.TryParse(versionModel.version, out var remoteVersion) ? remoteVersion : null) < 0)
                     {
                         if (!String.IsNullOrEmpty(versionModel.downloadUrl))
@@ -266,8 +265,7 @@ namespace BraveFen
         {
             try
             {
-                RequestApi api1 = new RequestApi();
-                var versionModel = api1.GetVersion();
+                var versionModel = new RequestApi().GetVersion();
                 if (new Version(AppContext.APP_VERSION).CompareTo(Version.TryParse(versionModel.version, out var remoteVersion) ? remoteVersion : null) < 0)
                 {
                     if (!String.IsNullOrEmpty(versionModel.downloadUrl))

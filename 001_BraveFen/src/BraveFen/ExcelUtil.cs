@@ -133,7 +133,7 @@ namespace BraveFen
         public static DataTable ExcelToDataTable(string excelPath, int sheetIndex, int headerIndex = 0)
         {
             IWorkbook workbook = ExcelToWorkbook(excelPath);
-            return SheetToDataTable(workbook.GetSheetAt(sheetIndex), headerIndex); ;
+            return SheetToDataTable(workbook.GetSheetAt(sheetIndex), headerIndex);
         }
 
         /// <summary>

@@ -53,10 +53,10 @@ namespace BraveFen
         public static string FileToBase64(string path)
         {
             FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-            byte[] buffur = new byte[fs.Length];
-            fs.Read(buffur, 0, (int)fs.Length);
+            byte[] buffer = new byte[fs.Length];
+            fs.Read(buffer, 0, (int)fs.Length);
             fs.Close();
-            return Convert.ToBase64String(buffur);
+            return Convert.ToBase64String(buffer);
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace BraveFen
         private const string CACHEKEY_PROXYINFONew = "ProxyInfoNew";
         private const string CACHEKEY_PROXYINFO = "ProxyInfo";
         private bool isSetProxy;
-        private bool isMouse;//鼠标是否按下
+        private bool isMouseDown;//鼠标是否按下
         private int originX;//窗体左边距
         private int originY;//窗体上边距
         private int mouseX;//鼠标左边距
@@ -231,8 +231,7 @@ namespace BraveFen
         private void LoadPage(bool _isSetProxy = false)
         {
             isSetProxy = _isSetProxy;
-            string url = LoginUrl;
-            Blink.Url = url;
+            Blink.Url = LoginUrl;
             //Blink.Load加载的时候显示loading
             Blink.Load += (sender, args) =>
             {
@@ -338,7 +337,7 @@ namespace BraveFen
             {
                 if (e.Y < 36)
                 {
-                    isMouse = true;
+                    isMouseDown = true;
                     originX = Location.X;
                     originY = Location.Y;
                     mouseX = originX + e.X;
@@ -349,7 +348,7 @@ namespace BraveFen
 
         private void windowMove_MouseMove(object sender, MouseEventArgs e)
         {
-            if (isMouse == true)
+            if (isMouseDown)
             {
                 //鼠标移动后三个点的坐标，否则移动就会变慢
                 int tempX = e.X + Location.X - mouseX;
@@ -363,10 +362,10 @@ namespace BraveFen
 
         private void windowMove_MouseUp(object sender, MouseEventArgs e)
         {
-            if (isMouse == true)
+            if (isMouseDown)
             {
                 //鼠标抬起，拖动完成
-                isMouse = false;
+                isMouseDown = false;
             }
         }
         #endregion
@@ -633,21 +632,21 @@ namespace BraveFen
         {
             try
             {
-                OfflinePackage OfflineModel = new OfflinePackage();
+                OfflinePackage offlineModel;
                 var settingJson = CSharePrimaryAbility.GetCacheInfo(AppContext.settingJsonKey);
                 if (string.IsNullOrEmpty(settingJson))
                 {
-                    OfflineModel = new RequestApi().GetApplicationInfoList();
-                    if (OfflineModel == null || OfflineModel.vos == null)
+                    offlineModel = new RequestApi().GetApplicationInfoList();
+                    if (offlineModel == null || offlineModel.vos == null)
                     {
-                        OfflineModel = JsonConvert.DeserializeObject<OfflinePackage>(AppContext.default_settingJson);
+                        offlineModel = JsonConvert.DeserializeObject<OfflinePackage>(AppContext.default_settingJson);
                     }
                 }
                 else
                 {
-                    OfflineModel = JsonConvert.DeserializeObject<OfflinePackage>(settingJson);
+                    offlineModel = JsonConvert.DeserializeObject<OfflinePackage>(settingJson);
                 }
-                ApplyOfflinePackage(OfflineModel);
+                ApplyOfflinePackage(offlineModel);
             }
             catch (Exception ex)
             {
@@ -789,7 +788,7 @@ namespace BraveFen
                 FileInfo[] paths = d.GetFiles();
 
                 //文件夹目录
-                string[] directorys = Directory.GetDirectories(absUrl);
+                string[] directories = Directory.GetDirectories(absUrl);
 
                 //当前的离线包版本
                 var currentV = InvokeRequired ? (string)Invoke(new Func<string>(() => dSkinTextBox1.Text)) : dSkinTextBox1.Text;
@@ -799,15 +798,15 @@ namespace BraveFen
                     var k = currentV.Substring(currentV.Length - 10, 10);
                     if (k == "index.html")
                     {
-                        int star = currentV.IndexOf("Package\\");
-                        int len = currentV.LastIndexOf("\\");
-                        currentP = currentV.Substring(star + 8, len - star - 8);
+                        int start = currentV.IndexOf("Package\\");
+                        int end = currentV.LastIndexOf("\\");
+                        currentP = currentV.Substring(start + 8, end - start - 8);
                     }
                 }
 
 
 
-                foreach (string dir in directorys)
+                foreach (string dir in directories)
                 {
                     var name = Path.GetFileName(dir);
                     if (name == md5)
@@ -830,22 +829,22 @@ namespace BraveFen
         /// <summary>
         /// 删除文件夹
         /// </summary>
-        /// <param name="file"></param>
+        /// <param name="dir"></param>
         /// <returns></returns>
-        public bool DeleteDir(string file)
+        public bool DeleteDir(string dir)
         {
             try
             {
                 //去除文件夹和子文件的只读属性
                 //去除文件夹的只读属性
-                DirectoryInfo fileInfo = new DirectoryInfo(file);
-                fileInfo.Attributes = FileAttributes.Normal & FileAttributes.Directory;
+                DirectoryInfo dirInfo = new DirectoryInfo(dir);
+                dirInfo.Attributes = FileAttributes.Normal & FileAttributes.Directory;
                 //去除文件的只读属性
-                System.IO.File.SetAttributes(file, System.IO.FileAttributes.Normal);
+                System.IO.File.SetAttributes(dir, System.IO.FileAttributes.Normal);
                 //判断文件夹是否还存在
-                if (Directory.Exists(file))
+                if (Directory.Exists(dir))
                 {
-                    foreach (string f in Directory.GetFileSystemEntries(file))
+                    foreach (string f in Directory.GetFileSystemEntries(dir))
                     {
                         if (File.Exists(f))
                         {
@@ -860,7 +859,7 @@ namespace BraveFen
                         }
                     }
                     //删除空文件夹
-                    Directory.Delete(file);
+                    Directory.Delete(dir);
                 }
                 return true;
             }

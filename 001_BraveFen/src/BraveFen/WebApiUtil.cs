@@ -23,7 +23,6 @@ namespace BraveFen
 
         static WebApiUtil()
         {
-            openUrl = "";
             openUrl = "https://api.freight-service.example/router/rest";
         }
 
@@ -162,7 +161,7 @@ namespace BraveFen
                 req.Headers.Set("Pragma", "no-cache");
                 response = (HttpWebResponse)req.GetResponse();
 
-                using (Stream sReader = response.GetResponseStream())
+                using (Stream responseStream = response.GetResponseStream())
                 {
                     // 获取响应的输入流对象
                     stream = new MemoryStream();
@@ -171,7 +170,7 @@ namespace BraveFen
                     // prefix.
                     byte[] buffer = new byte[1024];
                     int readLength = 0;
-                    while ((readLength = sReader.Read(buffer, 0, 1024)) > 0)  // 读取数据
+                    while ((readLength = responseStream.Read(buffer, 0, buffer.Length)) > 0)  // 读取数据
                     {
                         stream.Write(buffer, 0, readLength);  // 将数据写入内存流
                     }

@@ -147,8 +147,8 @@ namespace IDSkin.IControl
         {
             if (!this.Enabled)
             {
-                this.BackColor = Color.FromArgb((byte)245, (byte)245, (byte)245);
-                this.InnertTextBox.BackColor = Color.FromArgb((byte)245, (byte)245, (byte)245);
+                this.BackColor = Color.FromArgb(245, 245, 245);
+                this.InnertTextBox.BackColor = Color.FromArgb(245, 245, 245);
 
             }
             else
@@ -735,8 +735,8 @@ namespace IDSkin.IControl
             // Checks run in this order: validation disabled, then the literal "null", then the
             // border reset, then the regex. The "null" check runs even when Isregex is false. It
             // does not update the tooltip.
-            bool b = true;
-            if (IsValidateForbidden) return b;
+            bool isValid = true;
+            if (IsValidateForbidden) return isValid;
             // Text is compared after Trim and ToLower, so " NULL " is also rejected. Reading Text
             // creates the inner box if needed, so _innertTextBox below is not null.
             if (Text.ToLower().Trim() == "null")
@@ -751,7 +751,7 @@ namespace IDSkin.IControl
                 // focused or unfocused border.
                 if (!emptyValidate && string.IsNullOrWhiteSpace(_innertTextBox.Text))
                 {
-                    return b;
+                    return isValid;
                 }
                 // IsMatch succeeds on a match anywhere in the trimmed text. For example, "\d+"
                 // accepts "ab1", so the pattern needs ^ and $ to test the whole value. An empty
@@ -766,10 +766,10 @@ namespace IDSkin.IControl
                 {
                     this.dSkinToolTip1.SetToolTip(_innertTextBox, string.Format("提示：[{0}]验证错误", RegexName));
                     DuiBackgroundRender.BorderColor = RegexErrorColor;
-                    b = false;
+                    isValid = false;
                 }
             }
-            return b;
+            return isValid;
         }
 
         /// <summary>
