@@ -36,20 +36,20 @@ namespace PrintUtil
         /// <param name="obj">The object.</param>
         public static T As<T>(this object obj)
         {
-            Type t4 = typeof(T);
-            if (t4 == typeof(string))
+            Type t = typeof(T);
+            if (t == typeof(string))
             {
-                return (T)Convert.ChangeType(obj + "", t4);
+                return (T)Convert.ChangeType(obj + "", t);
             }
             try
             {
-                if (t4.Name.ToLower() == "guid")
+                if (t.Name.ToLower() == "guid")
                 {
-                    return (T)(new Guid(obj.ToString()) as object);
+                    return (T)(object)new Guid(obj.ToString());
                 }
                 if (obj is IConvertible)
                 {
-                    return (T)Convert.ChangeType(obj, t4);
+                    return (T)Convert.ChangeType(obj, t);
                 }
                 if (obj == null)
                 {

@@ -397,16 +397,16 @@ namespace PrintUtil
             {
                 return 0;
             }
-            var textHHeight = g.MeasureString(text, font).Height;
+            var measuredHeight = g.MeasureString(text, font).Height;
 
             float offsetHeight = 0;
             if ((text.Length > 1) && (textHeight > 0))
             {
-                offsetHeight = textHeight > textHHeight ? textHeight - textHHeight : 0;
+                offsetHeight = textHeight > measuredHeight ? textHeight - measuredHeight : 0;
             }
             else
             {
-                textHeight = textHHeight;
+                textHeight = measuredHeight;
             }
 
             var totalHeight = textHeight*text.Length - offsetHeight;
@@ -502,15 +502,15 @@ namespace PrintUtil
             var childList = text.Split(new[] {"\r\n"}, StringSplitOptions.None);
             foreach (var target in childList.Where(child => !string.IsNullOrWhiteSpace(child)))
             {
-                var target1 = target;
+                var remaining = target;
                 int count;
                 do
                 {
-                    count = Math.Min(GetPrintableRowCharCount(g, target1, font, areaWidth), target1.Length);
-                    var line = target1.Substring(0, count);
+                    count = Math.Min(GetPrintableRowCharCount(g, remaining, font, areaWidth), remaining.Length);
+                    var line = remaining.Substring(0, count);
                     lines.Add(line);
-                    target1 = target1.Substring(count, target1.Length - count);
-                } while ((count > 0) && !string.IsNullOrWhiteSpace(target1));
+                    remaining = remaining.Substring(count, remaining.Length - count);
+                } while ((count > 0) && !string.IsNullOrWhiteSpace(remaining));
             }
             return lines;
         }

@@ -113,14 +113,14 @@ namespace PrintUtil
             var str = GetParameterText(directive.field, directive.trimChars, dataJson);
 
 
-            string str1 = @"^https?:\/\/([a-zA-Z0-9_-]+(\.[a-zA-Z0-9_-]+)*\.?)?(:\d+)?(\/((\.)?(\?)?=?&?[a-zA-Z0-9_-](\?)?)*)*$";
-            string str2 = @"^\s*data:([a-z]+\/[a-z0-9-+.]+(;[a-z-]+=[a-z0-9-]+)?)?(;base64)?,([a-z0-9!$&',()*+;=\-._~:@\/?%\s]*?)\s*$";
+            string urlPattern = @"^https?:\/\/([a-zA-Z0-9_-]+(\.[a-zA-Z0-9_-]+)*\.?)?(:\d+)?(\/((\.)?(\?)?=?&?[a-zA-Z0-9_-](\?)?)*)*$";
+            string dataUriPattern = @"^\s*data:([a-z]+\/[a-z0-9-+.]+(;[a-z-]+=[a-z0-9-]+)?)?(;base64)?,([a-z0-9!$&',()*+;=\-._~:@\/?%\s]*?)\s*$";
 
             Image img = null;
 
             try
             {
-                if (Regex.IsMatch(str, str1)) //判断是否为图片的url
+                if (Regex.IsMatch(str, urlPattern)) //判断是否为图片的url
                 {
                     using (var response = WebRequest.Create(str).GetResponse())
                     {
@@ -135,7 +135,7 @@ namespace PrintUtil
                         img = Image.FromStream(memory);
                     }
                 }
-                else if (Regex.IsMatch(str, str2, RegexOptions.IgnoreCase))
+                else if (Regex.IsMatch(str, dataUriPattern, RegexOptions.IgnoreCase))
                 {
                     //判断是否是base64
                     img = CommonUtil.Base64ToImage(str.Substring(str.IndexOf(',') + 1).Trim());

@@ -114,8 +114,7 @@ namespace PrintUtil
                 printDocument.PrinterSettings.PrinterName = printerName;
                 // StandardPrintController prints without the progress dialog that PrintDocument
                 // shows by default.
-                PrintController printController = new StandardPrintController();
-                printDocument.PrintController = printController;
+                printDocument.PrintController = new StandardPrintController();
 
                 printDocument.Print();
 
@@ -216,8 +215,7 @@ namespace PrintUtil
 
                 SetPrinterPageSize(printDocument, templateType);
                 printDocument.PrinterSettings.PrinterName = printerName;
-                PrintController printController = new StandardPrintController();
-                printDocument.PrintController = printController;
+                printDocument.PrintController = new StandardPrintController();
 
                 printDocument.Print();
 
@@ -238,8 +236,8 @@ namespace PrintUtil
         public static void PrintYdAndTag(string data, string resourceID)
         {
             TagPrintModel tagModel = new TagPrintModel();
-            var serverName = PrinterSettings.InstalledPrinters.Cast<string>().FirstOrDefault(p => p.ToLower().Contains("elroren"));
-            if (string.IsNullOrEmpty(serverName))
+            var printerName = PrinterSettings.InstalledPrinters.Cast<string>().FirstOrDefault(p => p.ToLower().Contains("elroren"));
+            if (string.IsNullOrEmpty(printerName))
             {
                 return;
             }
@@ -256,9 +254,9 @@ namespace PrintUtil
             else if (resourceID.Contains("093"))
             {
                 printDocument.PrintPage -= new PrintPageEventHandler(PrintDoc_PrintPageTag);
-                printDocument.PrintPage += new PrintPageEventHandler(PrintDoc_PrintPageTag_barcode);
+                printDocument.PrintPage += new PrintPageEventHandler(PrintDoc_PrintPageTag_Barcode);
             }
-            printDocument.PrinterSettings.PrinterName = serverName;
+            printDocument.PrinterSettings.PrinterName = printerName;
 
             try
             {
@@ -304,28 +302,28 @@ namespace PrintUtil
                 string sendDepotCode = string.Format("{0}-{2}-{1}-{3}", tagPrintModel.YDCode, tagPrintModel.Pages.ToString(), pageIndex.ToString(), securityYDCodeFirst);
                 // The printed caption leaves out the security part, which appears only inside the
                 // barcode.
-                string sendDepotCode2 = string.Format("{0}-{2}-{1}-", tagPrintModel.YDCode, tagPrintModel.Pages.ToString(), pageIndex.ToString());
+                string sendDepotCaption = string.Format("{0}-{2}-{1}-", tagPrintModel.YDCode, tagPrintModel.Pages.ToString(), pageIndex.ToString());
                 #region 派件Lable标签
 
                 //条码
-                Image bit1 = GenCode128.Code128Rendering.MakeBarcodeImage(sendDepotCode, 1, true);
-                g.DrawImage(bit1, 3, 10, 78, 12);
-                bit1.Dispose();
-                DrawString2(g, 10, 23, sendDepotCode2, 16, FontStyle.Bold, "宋体");
-                DrawString2(g, 3, 30, "派货点部:", 14, FontStyle.Regular, "宋体");
-                DrawString2(g, 25, 30, "", 14, FontStyle.Bold, "宋体");
+                Image barcodeImage = GenCode128.Code128Rendering.MakeBarcodeImage(sendDepotCode, 1, true);
+                g.DrawImage(barcodeImage, 3, 10, 78, 12);
+                barcodeImage.Dispose();
+                DrawTagString(g, 10, 23, sendDepotCaption, 16, FontStyle.Bold, "宋体");
+                DrawTagString(g, 3, 30, "派货点部:", 14, FontStyle.Regular, "宋体");
+                DrawTagString(g, 25, 30, "", 14, FontStyle.Bold, "宋体");
 
-                DrawString2(g, 3, 36, "收件公司:", 14, FontStyle.Regular, "宋体");
-                DrawString2(g, 25, 36, tagPrintModel.sjCompany, 14, FontStyle.Bold, "宋体");
+                DrawTagString(g, 3, 36, "收件公司:", 14, FontStyle.Regular, "宋体");
+                DrawTagString(g, 25, 36, tagPrintModel.sjCompany, 14, FontStyle.Bold, "宋体");
 
-                DrawString2(g, 3, 42, "服务方式:", 14, FontStyle.Regular, "宋体");
-                DrawString2(g, 25, 42, tagPrintModel.serverWay, 14, FontStyle.Bold, "宋体");
+                DrawTagString(g, 3, 42, "服务方式:", 14, FontStyle.Regular, "宋体");
+                DrawTagString(g, 25, 42, tagPrintModel.serverWay, 14, FontStyle.Bold, "宋体");
 
-                DrawString2(g, 47, 42, "目的区号:", 14, FontStyle.Regular, "宋体");
-                DrawString2(g, 69, 42, tagPrintModel.sjQH, 14, FontStyle.Bold, "宋体");
+                DrawTagString(g, 47, 42, "目的区号:", 14, FontStyle.Regular, "宋体");
+                DrawTagString(g, 69, 42, tagPrintModel.sjQH, 14, FontStyle.Bold, "宋体");
 
-                DrawString2(g, 3, 48, "打印时间:", 8, FontStyle.Regular, "宋体");
-                DrawString2(g, 25, 48, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), 8, FontStyle.Bold, "宋体");
+                DrawTagString(g, 3, 48, "打印时间:", 8, FontStyle.Regular, "宋体");
+                DrawTagString(g, 25, 48, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), 8, FontStyle.Bold, "宋体");
                 #endregion
                 pageIndex = pageIndex + 1;
             }
@@ -338,7 +336,7 @@ namespace PrintUtil
         /// <summary>
         /// 打印标签
         /// </summary>
-        private static void PrintDoc_PrintPageTag_barcode(object sender, PrintPageEventArgs e)
+        private static void PrintDoc_PrintPageTag_Barcode(object sender, PrintPageEventArgs e)
         {
             var g = e.Graphics;
             g.PageUnit = GraphicsUnit.Millimeter;
@@ -351,9 +349,9 @@ namespace PrintUtil
 
                 #region 派件Lable标签
                 //条码
-                Image bit1 = GenCode128.Code128Rendering.MakeBarcodeImage(sendDepotCode, 1, true);
-                g.DrawImage(bit1, 3, 20, 78, 12);
-                bit1.Dispose();
+                Image barcodeImage = GenCode128.Code128Rendering.MakeBarcodeImage(sendDepotCode, 1, true);
+                g.DrawImage(barcodeImage, 3, 20, 78, 12);
+                barcodeImage.Dispose();
                 #endregion
                 pageIndex = pageIndex + 1;
             }
@@ -375,28 +373,28 @@ namespace PrintUtil
                 //1 派货点部
                 string securityYDCodeFirst = GetSecurityCode(tagPrintModel.securityYDCode, tagPrintModel.YDCode, pageIndex);
                 string sendDepotCode = string.Format("{0}-{2}-{1}-{3}", tagPrintModel.YDCode, tagPrintModel.Pages.ToString(), pageIndex.ToString(), securityYDCodeFirst);
-                string sendDepotCode2 = string.Format("{0}-{2}-{1}-", tagPrintModel.YDCode, tagPrintModel.Pages.ToString(), pageIndex.ToString());
+                string sendDepotCaption = string.Format("{0}-{2}-{1}-", tagPrintModel.YDCode, tagPrintModel.Pages.ToString(), pageIndex.ToString());
 
                 //条码
-                Image bit1 = GenCode128.Code128Rendering.MakeBarcodeImage(sendDepotCode, 1, true);
-                g.DrawImage(bit1, 3, 6, 78, 12);
-                bit1.Dispose();
-                DrawString2(g, 10, 20, sendDepotCode2, 16, FontStyle.Bold, "宋体");
+                Image barcodeImage = GenCode128.Code128Rendering.MakeBarcodeImage(sendDepotCode, 1, true);
+                g.DrawImage(barcodeImage, 3, 6, 78, 12);
+                barcodeImage.Dispose();
+                DrawTagString(g, 10, 20, sendDepotCaption, 16, FontStyle.Bold, "宋体");
 
-                DrawString2(g, 3, 27, "服务方式:", 12, FontStyle.Regular, "宋体");
-                DrawString2(g, 25, 27, tagPrintModel.serverWay, 12, FontStyle.Bold, "宋体");
+                DrawTagString(g, 3, 27, "服务方式:", 12, FontStyle.Regular, "宋体");
+                DrawTagString(g, 25, 27, tagPrintModel.serverWay, 12, FontStyle.Bold, "宋体");
 
-                DrawString2(g, 3, 32, "收件人:", 12, FontStyle.Regular, "宋体");
-                DrawString2(g, 25, 32, tagPrintModel.sjPeople, 12, FontStyle.Bold, "宋体");
+                DrawTagString(g, 3, 32, "收件人:", 12, FontStyle.Regular, "宋体");
+                DrawTagString(g, 25, 32, tagPrintModel.sjPeople, 12, FontStyle.Bold, "宋体");
 
-                DrawString2(g, 3, 37, "收件地址:", 12, FontStyle.Regular, "宋体");
+                DrawTagString(g, 3, 37, "收件地址:", 12, FontStyle.Regular, "宋体");
                 Font fontText = new Font("宋体", 12, FontStyle.Bold);
                 // The address gets a 56 x 12 mm box. Lines that do not fit are dropped.
                 g.DrawWordWrapText(25, 37, 56, 12, tagPrintModel.sjAddress, fontText);
                 fontText.Dispose();
 
-                DrawString2(g, 3, 48, "打印时间:", 8, FontStyle.Regular, "宋体");
-                DrawString2(g, 25, 48, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), 8, FontStyle.Bold, "宋体");
+                DrawTagString(g, 3, 48, "打印时间:", 8, FontStyle.Regular, "宋体");
+                DrawTagString(g, 25, 48, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), 8, FontStyle.Bold, "宋体");
 
                 pageIndex = pageIndex + 1;
             }
@@ -438,7 +436,7 @@ namespace PrintUtil
         /// <summary>
         /// 打印字符串
         /// </summary>
-        private static void DrawString2(Graphics g, float x, float y, string printString, float fontSize, FontStyle fontStyle = FontStyle.Regular, string familyName = "黑体")
+        private static void DrawTagString(Graphics g, float x, float y, string printString, float fontSize, FontStyle fontStyle = FontStyle.Regular, string familyName = "黑体")
         {
             Font printerFont = new Font(familyName, fontSize, fontStyle);
             g.DrawString(printString, printerFont, Brushes.Black, x, y);
@@ -553,9 +551,9 @@ namespace PrintUtil
                 text = "中";
             }
 
-            var textHigth = g.MeasureString(text, font).Height;
+            var textHeight = g.MeasureString(text, font).Height;
 
-            return Convert.ToInt32(Math.Floor((areaHeight / textHigth)));
+            return Convert.ToInt32(Math.Floor((areaHeight / textHeight)));
         }
 
         #endregion
