@@ -30,7 +30,7 @@ public class OfflinePackageTests
         Assert.True(new[] { "css", "js", "img" }.All(d => Directory.Exists(Path.Combine(package, d))));
         Assert.Empty(Directory.GetFiles(ClientFiles.OfflinePackage));
         Assert.Contains(app.md5, CSharePrimaryAbility.GetCacheInfo(BraveFen.AppContext.settingJsonKey));
-        Ui.Run(() => Ui.WaitFor(() => File.ReadAllText(Router.LogFile).Contains("\"md5\":\"" + app.md5 + "\",\"url\":\"" + app.downloadUrl + "\",\"errorContext\":\"解压成功\""), "the reportLog line"));
+        Ui.Run(() => Ui.WaitFor(() => File.Exists(Router.LogFile) && File.ReadAllText(Router.LogFile).Contains("\"md5\":\"" + app.md5 + "\",\"url\":\"" + app.downloadUrl + "\",\"errorContext\":\"解压成功\""), "the reportLog line"));
 
         // 替代服务停了，下次启动从磁盘加载离线包
         WebApiUtil.openUrl = Router.ClosedUrl;

@@ -22,7 +22,7 @@ public class RequestApiTests
 
         var taskId = "TASK-" + Guid.NewGuid().ToString("N");
         api.UpdatePrintSuccessDate(taskId);
-        Ui.Run(() => Ui.WaitFor(() => File.ReadAllText(Router.LogFile).Contains(taskId), "the router to log the task"));
+        Ui.Run(() => Ui.WaitFor(() => File.Exists(Router.LogFile) && File.ReadAllText(Router.LogFile).Contains(taskId), "the router to log the task"));
     }
 
     [Fact]
