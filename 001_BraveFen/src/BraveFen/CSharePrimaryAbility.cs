@@ -220,7 +220,7 @@ namespace BraveFen
                 try
                 {
                     var versionModel = new RequestApi().GetVersion();
-                    if (new Version(AppContext.APP_VERSION).CompareTo(Version.TryParse(versionModel.version, out var remoteVersion) ? remoteVersion : null) < 0)
+                    if (IsNewerVersion(versionModel.version))
                     {
                         if (!String.IsNullOrEmpty(versionModel.downloadUrl))
                         {
@@ -266,7 +266,7 @@ namespace BraveFen
             try
             {
                 var versionModel = new RequestApi().GetVersion();
-                if (new Version(AppContext.APP_VERSION).CompareTo(Version.TryParse(versionModel.version, out var remoteVersion) ? remoteVersion : null) < 0)
+                if (IsNewerVersion(versionModel.version))
                 {
                     if (!String.IsNullOrEmpty(versionModel.downloadUrl))
                     {
@@ -301,6 +301,14 @@ namespace BraveFen
                 LogHelper.LogInstance.Write(ex, LogMessageType.Error, "SystemUpdateNeed");
                 return false;
             }
+        }
+
+        /// <summary>
+        /// 服务器的版本是否比当前版本新：按数字比较，读不出的版本不算新
+        /// </summary>
+        private static bool IsNewerVersion(string version)
+        {
+            return new Version(AppContext.APP_VERSION).CompareTo(Version.TryParse(version, out var remoteVersion) ? remoteVersion : null) < 0;
         }
 
         /// <summary>

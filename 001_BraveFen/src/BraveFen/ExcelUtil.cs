@@ -236,9 +236,7 @@ namespace BraveFen
                         switch (cellType)
                         {
                             case CellType.Numeric:
-                                dr[m] = DateUtil.IsCellDateFormatted(cell)
-                                    ? new DataFormatter().FormatRawCellContents(cell.NumericCellValue, cell.CellStyle.DataFormat, cell.CellStyle.GetDataFormatString())
-                                    : cell.NumericCellValue.ToString();
+                                dr[m] = NumericCellText(cell);
                                 break;
                             case CellType.String:
                                 dr[m] = cell.StringCellValue;
@@ -328,9 +326,7 @@ namespace BraveFen
                         switch (cellType)
                         {
                             case CellType.Numeric:
-                                dr[m] = DateUtil.IsCellDateFormatted(cell)
-                                    ? new DataFormatter().FormatRawCellContents(cell.NumericCellValue, cell.CellStyle.DataFormat, cell.CellStyle.GetDataFormatString())
-                                    : cell.NumericCellValue.ToString();
+                                dr[m] = NumericCellText(cell);
                                 break;
                             case CellType.String:
                                 dr[m] = cell.StringCellValue;
@@ -354,6 +350,16 @@ namespace BraveFen
                 }
             }
             return dt;
+        }
+
+        /// <summary>
+        /// 数字单元格的文字：日期格式的按它自己的格式，其余为数字
+        /// </summary>
+        private static string NumericCellText(ICell cell)
+        {
+            return DateUtil.IsCellDateFormatted(cell)
+                ? new DataFormatter().FormatRawCellContents(cell.NumericCellValue, cell.CellStyle.DataFormat, cell.CellStyle.GetDataFormatString())
+                : cell.NumericCellValue.ToString();
         }
 
         /// <summary>
